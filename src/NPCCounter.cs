@@ -1,0 +1,30 @@
+using UnityEditor;
+using UnityEngine;
+using PixelCrushers.DialogueSystem;
+
+public class NPCCounter : MonoBehaviour
+{
+	public string Variable;
+	public float Count;
+
+	/// <summary>
+	/// Raised each time the counter is at or past Count, so it can fire again on later increments.
+	/// </summary>
+	public event NPCCounter.HandlerNPCCounter OnDone;
+
+	/// <summary>
+	/// The dialogue variable is read as a float, starts from whatever is stored and goes up by 1
+	/// per call.
+	/// </summary>
+	public void AddToVar(string vari)
+	{
+		float num = DialogueLua.GetVariable(vari).AsFloat;
+		num += 1f;
+		DialogueLua.SetVariable(vari, num);
+		if (num >= this.Count && this.OnDone != null)
+		{
+			this.OnDone(this);
+		}
+	}
+	public delegate void HandlerNPCCounter(NPCCounter sender);
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ObjectiveStore : MonoBehaviour
+{
+	public GameObject Son;
+}
