@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using PixelCrushers.DialogueSystem;
 using Dalralia.DataManager.Prefs;
+using Dalralia.DataManager;
 using System.Text;
 
 /// <summary>
@@ -131,10 +132,10 @@ public class BrokenRealitySaveGame : MonoBehaviour
         }
         bool isdomo=false;bool isaquanet=false;  bool iscruise=false; bool isgeocity=false; bool isaxis=false;
         isdomo=EzPrefs.Load(isdomo, "illusdomo",false,0);
-        isaquanet=EzPrefs.Load(isdomo, "illusaquanet",false,0);
-        iscruise=EzPrefs.Load(isdomo, "illuscruise",false,0);
-        isgeocity=EzPrefs.Load(isdomo, "illusgeocity",false,0);
-        isaxis=EzPrefs.Load(isdomo, "illusaxis",false,0);
+        isaquanet=EzPrefs.Load(isaquanet, "illusaquanet",false,0);
+        iscruise=EzPrefs.Load(iscruise, "illuscruise",false,0);
+        isgeocity=EzPrefs.Load(isgeocity, "illusgeocity",false,0);
+        isaxis=EzPrefs.Load(isaxis, "illusaxis",false,0);
         // The barrier also opens once all five level flags are set, whatever the triangle count.
         if(isdomo && isaquanet && iscruise && isgeocity && isaxis)
         {

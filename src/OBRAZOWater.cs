@@ -66,7 +66,7 @@ public class OBRAZOWater : MonoBehaviour {
 
             var previous_value = false;
             if (AquanetWater) {
-                EzPrefs.Load(previous_value, "aquafell", false);
+                previous_value = EzPrefs.Load(previous_value, "aquafell", false);
             }
 
             // The lookup is by object name, so a "Head" object must exist in the scene when the

@@ -1,0 +1,7 @@
+/// <summary>
+/// Something that reacts when the player's camera takes a photo of it.
+/// </summary>
+public interface IPhotosensible
+{
+	void OnCaptured();
+}

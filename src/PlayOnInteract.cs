@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Plays its Wwise event from this object each time the liker clicks it.
+/// </summary>
+public class PlayOnInteract : MonoBehaviour
+{
+	public string wwiseevent;
+
+	public void Liked()
+	{
+		if (!string.IsNullOrEmpty(this.wwiseevent))
+		{
+			AkSoundEngine.PostEvent(this.wwiseevent, this.gameObject);
+		}
+	}
+}
