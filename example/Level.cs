@@ -48,6 +48,7 @@ public static class DomoLevel
 		body.tag = "Player";
 		body.AddComponent<CharacterController>();
 		body.AddComponent<CharacterMotor>();
+		body.AddComponent<FPSInputController>();
 		body.AddComponent<Selector>();
 		body.AddComponent<SlowMotion>();
 		EdgeLord player = body.AddComponent<EdgeLord>();
