@@ -698,7 +698,7 @@ public class ScreenDomoParadisso : MonoBehaviour, IScrController {
         {
             // The quest counter "Rams" gains the square root of the award, e.g. an award of 9 adds
             // 3.
-            float gained = Mathf.Sqrt(CampointCtrl.Award);
+            float gained = result;
         	CampointCountAquanet +=gained;
 			DialogueLua.SetVariable("Rams",CampointCountAquanet);
 			

@@ -19,8 +19,10 @@ namespace UnityEngine
 		{
 			if (!loaded.TryGetValue(path, out Object asset))
 			{
-				string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".json");
-				if (!File.Exists(file))
+				// Unity's asset names are not case-sensitive.
+				string folder = Path.Combine(AppContext.BaseDirectory, "Resources");
+				string file = Directory.Exists(folder) ? Directory.GetFiles(folder, "*.json").FirstOrDefault(f => string.Equals(Path.GetFileNameWithoutExtension(f), path, StringComparison.OrdinalIgnoreCase)) : null;
+				if (file == null)
 					return null;
 				using JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file));
 				if (doc.RootElement.TryGetProperty("texture", out JsonElement texture) && texture.GetBoolean())
