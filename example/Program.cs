@@ -57,6 +57,8 @@ public static class Program
 				Press(words[0], Math.Max(1, (int)number));
 			}
 		}
+		// The end of input closes the game, as closing its window would.
+		Application.Quit();
 	}
 
 	// Holds the keys (joined with '+') for the given frames, running those frames.

@@ -21,9 +21,10 @@ namespace UnityEngine
 			OnLog?.Invoke(line);
 		}
 
-		// Clears the world and every stand-in's records; prefs go to the given file (null: memory only).
+		// Ends the run (its prefs are written, as on quit) and clears the world and every stand-in's records; prefs then go to the given file (null: memory only).
 		public static void Reset(string prefsFile = null)
 		{
+			PlayerPrefs.Save();
 			foreach (GameObject go in World.Live)
 				World.DestroyNow(go);
 			World.Clear();
@@ -35,6 +36,7 @@ namespace UnityEngine
 			holds.Clear();
 			Resources.Reset();
 			Log.Clear();
+			OnLog = null;
 			QuitRequested = false;
 			Cursor.lockState = CursorLockMode.None;
 			Cursor.visible = true;

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine.PlayerPrefs): ints, floats and strings kept in a file, so a save outlives the run.
+// Stand-in for the Unity engine (UnityEngine.PlayerPrefs): ints, floats and strings, written to a file on Save and on quit, so a save outlives the run.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -33,11 +33,7 @@ namespace UnityEngine
 			}
 		}
 
-		static void Set(string key, string type, string value)
-		{
-			Values[key] = new[] { type, value };
-			Save();
-		}
+		static void Set(string key, string type, string value) { Values[key] = new[] { type, value }; }
 
 		static string Get(string key, string type) { return Values.TryGetValue(key, out string[] v) && v[0] == type ? v[1] : null; }
 
@@ -55,17 +51,9 @@ namespace UnityEngine
 
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 
-		public static void DeleteKey(string key)
-		{
-			Values.Remove(key);
-			Save();
-		}
+		public static void DeleteKey(string key) { Values.Remove(key); }
 
-		public static void DeleteAll()
-		{
-			Values.Clear();
-			Save();
-		}
+		public static void DeleteAll() { Values.Clear(); }
 
 		public static void Save()
 		{

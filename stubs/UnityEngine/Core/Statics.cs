@@ -67,6 +67,7 @@ namespace UnityEngine
 				return;
 			Host.QuitRequested = true;
 			World.BroadcastAll("OnApplicationQuit", null);
+			PlayerPrefs.Save();
 			Debug.Log("Application.Quit");
 		}
 	}
