@@ -124,7 +124,7 @@ public class DarknetGuardian : MonoBehaviour
             }
         }
         //Labrynth password
-        dblabrynth = Dalralia.DataManager.Prefs.EzPrefs.Load (dbcradle, "labrynthpass", false,0);
+        dblabrynth = Dalralia.DataManager.Prefs.EzPrefs.Load (dblabrynth, "labrynthpass", false,0);
         if(dblabrynth.Count == 0)      //If you havent set up the password yet
         {
             for(int i = 0; i<9;i++)     //Create a number between 0-3 and give it to the labrynth. 

@@ -156,10 +156,10 @@ public class WaiterGame : MonoBehaviour
                     if (counter >= 3)
                     {
                         Win(i);
-                        // Pushing both indices past their bounds ends both loops, so only the
+                        // Pushing both indices to their last steps ends both loops, so only the
                         // first matching composition is served.
-                        i = Compositions.Count + 1;
-                        ii = Compositions.Count + 1;
+                        i = Compositions.Count - 1;
+                        ii = Compositions[i].Count;
                         worked = true;
                     }
                 }

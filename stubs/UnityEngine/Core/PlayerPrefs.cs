@@ -57,8 +57,8 @@ namespace UnityEngine
 
 		public static void Save()
 		{
-			if (path != null)
-				File.WriteAllText(path, JsonSerializer.Serialize(Values));
+			if (path != null && values != null)
+				File.WriteAllText(path, JsonSerializer.Serialize(values));
 		}
 	}
 }
