@@ -1674,7 +1674,6 @@ public class EdgeLord : MonoBehaviour {
 			_hookshoted = false;
 		} else {
 			_hookshoted = false;
-			_collided = false;
 		}
 		_active_movement = false;
 		yield return new WaitForSeconds (time);

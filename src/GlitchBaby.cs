@@ -47,5 +47,9 @@ public class GlitchBaby : MonoBehaviour
         var explosion = Instantiate(Resources.Load("Chest Explosion", typeof(GameObject))) as GameObject;
         explosion.transform.position = transform.position;
         DialogueManager.ShowAlert("CHILD RESCUED");
+        if (OnGrabbed != null)
+        {
+            OnGrabbed(this);
+        }
     }
 }

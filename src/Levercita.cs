@@ -21,10 +21,6 @@ public class Levercita : MonoBehaviour {
     private bool can = true;
 
     public void Leversear() {
-        // With Once set, can is cleared before the check, so this lever never moves at all.
-        if (Once) {
-            can = false;
-        }
         if (this._on && can) {
             this._on = false;
             Animator.Play("LeverOff");
@@ -37,6 +33,10 @@ public class Levercita : MonoBehaviour {
             if (isActivator) {
                 StartCoroutine(CorOffset());
             }
+        }
+        // With Once set, can is cleared after the first pull, so the lever moves only once.
+        if (Once) {
+            can = false;
         }
     }
 
