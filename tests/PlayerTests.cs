@@ -72,6 +72,13 @@ public abstract class PlayerTest : GameTest
 	protected static void Clean() { Assert.DoesNotContain(Host.Log, l => l.StartsWith("Error")); }
 
 	protected static bool Near(Vector3 a, Vector3 b, float eps = 0.01f) { return (a - b).magnitude < eps; }
+
+	// Puts the zone on the player for a few physics steps (enter, stay), or away from it (exit).
+	protected void Enter(GameObject zone) { zone.transform.position = P.transform.position; Host.Step(3); }
+
+	protected void Leave(GameObject zone) { zone.transform.position = new Vector3(60f, 1f, 0f); Host.Step(3); }
+
+	protected static GameObject Zone(string name) { return Thing(name, 60f, 1f, 0f, true); }
 }
 
 public class MovePlayerTests : PlayerTest
@@ -768,13 +775,6 @@ public class BookmarkPlayerTests : PlayerTest
 
 public class ZonePlayerTests : PlayerTest
 {
-	// Puts the zone on the player for a few physics steps (enter, stay), or away from it (exit).
-	void Enter(GameObject zone) { zone.transform.position = P.transform.position; Host.Step(3); }
-
-	void Leave(GameObject zone) { zone.transform.position = new Vector3(60f, 1f, 0f); Host.Step(3); }
-
-	static GameObject Zone(string name) { return Thing(name, 60f, 1f, 0f, true); }
-
 	[Fact]
 	public void WalkingIntoALikePicksItUp()
 	{

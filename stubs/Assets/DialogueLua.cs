@@ -18,8 +18,6 @@ namespace PixelCrushers.DialogueSystem
 			this.value = value;
 		}
 
-		public bool HasReturnValue { get { return value != null; } }
-
 		public bool AsBool
 		{
 			get

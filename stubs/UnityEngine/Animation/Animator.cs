@@ -48,12 +48,8 @@ namespace UnityEngine
 
 		public void SetInteger(string name, int value) { Parameters[name] = value; }
 		public void SetFloat(string name, float value) { Parameters[name] = value; }
-		public void SetBool(string name, bool value) { Parameters[name] = value; }
-		public void SetTrigger(string name) { Parameters[name] = true; }
-		public void ResetTrigger(string name) { Parameters[name] = false; }
 		public int GetInteger(string name) { object v; return Parameters.TryGetValue(name, out v) && v is int ? (int)v : 0; }
 		public float GetFloat(string name) { object v; return Parameters.TryGetValue(name, out v) && v is float ? (float)v : 0f; }
-		public bool GetBool(string name) { object v; return Parameters.TryGetValue(name, out v) && v is bool ? (bool)v : false; }
 
 		/// <summary>Advances the state and sends each due event function to this object.</summary>
 		void Update()

@@ -38,11 +38,7 @@ namespace UnityEngine
 
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return owner.GetComponentsInChildren<T>(includeInactive); }
 
-		public T GetComponentInParent<T>() { return owner.GetComponentInParent<T>(); }
-
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { owner.SendMessage(methodName, value, options); }
-
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { owner.BroadcastMessage(methodName, value, options); }
 	}
 
 	public class Behaviour : Component
@@ -80,10 +76,6 @@ namespace UnityEngine
 	{
 	}
 
-	public sealed class WaitForEndOfFrame : YieldInstruction
-	{
-	}
-
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal readonly MonoBehaviour owner;
@@ -116,12 +108,6 @@ namespace UnityEngine
 			return coroutine;
 		}
 
-		public Coroutine StartCoroutine(string methodName)
-		{
-			object routine = GetType().GetMethod(methodName, World.AnyInstance, null, Type.EmptyTypes, null)?.Invoke(this, null);
-			return StartCoroutine((IEnumerator)routine);
-		}
-
 		public void StopCoroutine(Coroutine routine)
 		{
 			if (routine != null)
@@ -139,7 +125,5 @@ namespace UnityEngine
 			foreach (Coroutine c in coroutines)
 				c.done = true;
 		}
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 }

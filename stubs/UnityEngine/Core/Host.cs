@@ -112,7 +112,6 @@ namespace UnityEngine
 		{
 			Input.BeginFrame();
 			Time.frameCount++;
-			Time.unscaledDeltaTime = FrameTime;
 			Time.realtimeSinceStartup += FrameTime;
 			Time.deltaTime = FrameTime * Time.timeScale;
 			World.StartPending();
@@ -129,11 +128,10 @@ namespace UnityEngine
 			Time.time += Time.deltaTime;
 			World.StartPending();
 			World.Broadcast("Update");
-			World.RunCoroutines(on => !(on is WaitForFixedUpdate) && !(on is WaitForEndOfFrame) && !World.Waiting(on));
+			World.RunCoroutines(on => !(on is WaitForFixedUpdate) && !World.Waiting(on));
 			World.Broadcast("LateUpdate");
 			GUI.BeginFrame();
 			World.Broadcast("OnGUI");
-			World.RunCoroutines(on => on is WaitForEndOfFrame);
 			World.FlushDestroys();
 			for (int i = holds.Count - 1; i >= 0; i--)
 			{

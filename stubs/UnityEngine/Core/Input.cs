@@ -73,8 +73,6 @@ namespace UnityEngine
 			return (keys.positive.Any(GetKey) ? 1f : 0f) - (keys.negative.Any(GetKey) ? 1f : 0f);
 		}
 
-		public static float GetAxisRaw(string axisName) { return GetAxis(axisName); }
-
 		static KeyCode[] Keys(string buttonName)
 		{
 			Load();

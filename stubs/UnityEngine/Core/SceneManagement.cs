@@ -6,11 +6,6 @@ namespace UnityEngine
 {
 	public class AsyncOperation : YieldInstruction
 	{
-		public bool isDone { get { return true; } }
-
-		public float progress { get { return 1f; } }
-
-		public bool allowSceneActivation { get; set; } = true;
 	}
 }
 
@@ -21,14 +16,6 @@ namespace UnityEngine.SceneManagement
 		public string name { get; internal set; }
 
 		public int buildIndex { get; internal set; }
-
-		public bool IsValid() { return name != null; }
-	}
-
-	public enum LoadSceneMode
-	{
-		Single,
-		Additive
 	}
 
 	public static class SceneManager
@@ -36,8 +23,6 @@ namespace UnityEngine.SceneManagement
 		internal static readonly List<(string name, Action build)> scenes = new List<(string, Action)>();
 		internal static Scene active = new Scene { name = "", buildIndex = -1 };
 		internal static Scene? pending;
-
-		public static int sceneCountInBuildSettings { get { return scenes.Count; } }
 
 		public static Scene GetActiveScene() { return active; }
 

@@ -13,8 +13,6 @@ namespace UnityEngine
 
 		public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : frameDelta; } internal set { frameDelta = value; } }
 
-		public static float unscaledDeltaTime { get; internal set; }
-
 		public static float fixedDeltaTime { get; set; } = 0.02f;
 
 		public static float timeScale { get; set; } = 1f;
@@ -29,7 +27,7 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
-			time = frameDelta = unscaledDeltaTime = realtimeSinceStartup = levelLoadedAt = fixedStepTime = 0f;
+			time = frameDelta = realtimeSinceStartup = levelLoadedAt = fixedStepTime = 0f;
 			fixedDeltaTime = 0.02f;
 			timeScale = 1f;
 			frameCount = 0;
@@ -59,8 +57,6 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		public static bool isPlaying { get { return true; } }
-
 		public static void Quit()
 		{
 			if (Host.QuitRequested)

@@ -25,8 +25,6 @@ namespace UnityEngine
 
 		public Transform root { get { Transform t = this; while (t.parentT != null) t = t.parentT; return t; } }
 
-		public int childCount { get { return children.Count; } }
-
 		public Transform GetChild(int index) { return children[index]; }
 
 		public Vector3 lossyScale { get { return parentT == null ? localScl : Vector3.Scale(parentT.lossyScale, localScl); } }
@@ -63,8 +61,6 @@ namespace UnityEngine
 		static float Divide(float a, float b) { return b == 0f ? 0f : a / b; }
 
 		public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
-
-		public Vector3 InverseTransformDirection(Vector3 direction) { return Quaternion.Inverse(rotation) * direction; }
 
 		public void SetParent(Transform newParent) { SetParent(newParent, true); }
 
@@ -165,7 +161,5 @@ namespace UnityEngine
 		public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
 
 		public Vector3 anchoredPosition3D { get { return localPosition; } set { localPosition = value; } }
-
-		public Vector2 sizeDelta { get; set; }
 	}
 }

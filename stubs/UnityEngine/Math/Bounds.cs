@@ -62,23 +62,10 @@ namespace UnityEngine
 			Encapsulate(bounds.max);
 		}
 
-		/// <summary>Grows the size by amount along each axis.</summary>
-		public void Expand(float amount)
-		{
-			m_Extents += new Vector3(amount, amount, amount) * 0.5f;
-		}
-
 		public bool Contains(Vector3 point)
 		{
 			Vector3 lo = min, hi = max;
 			return point.x >= lo.x && point.x <= hi.x && point.y >= lo.y && point.y <= hi.y && point.z >= lo.z && point.z <= hi.z;
-		}
-
-		/// <summary>Whether the boxes overlap (touching counts).</summary>
-		public bool Intersects(Bounds other)
-		{
-			Vector3 lo = min, hi = max, olo = other.min, ohi = other.max;
-			return lo.x <= ohi.x && hi.x >= olo.x && lo.y <= ohi.y && hi.y >= olo.y && lo.z <= ohi.z && hi.z >= olo.z;
 		}
 
 		/// <summary>The point of the box nearest to point (point itself when inside).</summary>
@@ -86,11 +73,6 @@ namespace UnityEngine
 		{
 			Vector3 lo = min, hi = max;
 			return new Vector3(Mathf.Clamp(point.x, lo.x, hi.x), Mathf.Clamp(point.y, lo.y, hi.y), Mathf.Clamp(point.z, lo.z, hi.z));
-		}
-
-		public float SqrDistance(Vector3 point)
-		{
-			return (ClosestPoint(point) - point).sqrMagnitude;
 		}
 
 		/// <summary>Whether the ray meets the box; distance is where it enters (0 when the origin is inside).</summary>

@@ -224,12 +224,6 @@ namespace UnityEngine
 			return new Quaternion(a.x * sa + b.x * sb, a.y * sa + b.y * sb, a.z * sa + b.z * sb, a.w * sa + b.w * sb);
 		}
 
-		public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta)
-		{
-			float angle = Angle(from, to);
-			return angle == 0f ? to : Slerp(from, to, Math.Min(1f, maxDegreesDelta / angle));
-		}
-
 		/// <summary>Combined rotation: rotating by a * b is rotating by b first, then by a.</summary>
 		public static Quaternion operator *(Quaternion a, Quaternion b)
 		{
