@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -12,5 +13,15 @@ public abstract class GameTest
 	protected GameTest()
 	{
 		Host.Reset();
+	}
+
+	/// <summary>
+	/// The job ran cleanly: no exception was logged (the engine logs them as "Error: ..." and goes on).
+	/// </summary>
+	protected static void NoErrors()
+	{
+		string error = Host.Log.FirstOrDefault(l => l.StartsWith("Error"));
+		if (error != null)
+			throw new Xunit.Sdk.XunitException(error);
 	}
 }

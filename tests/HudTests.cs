@@ -46,8 +46,6 @@ public abstract class HudTest : GameTest
 
 	protected static int Count(IEnumerable<string> list, string item) { return list.Count(s => s == item); }
 
-	protected static void Clean() { Assert.DoesNotContain(Host.Log, l => l.StartsWith("Error")); }
-
 	protected static bool Near(Vector3 a, Vector3 b) { return (a - b).magnitude < 0.01f; }
 }
 
@@ -70,7 +68,7 @@ public class CredentialHudTests : HudTest
 		Assert.Equal(1, Count(DialogueManager.Alerts, "RANK UP"));
 		Assert.Equal(1, Count(AkSoundEngine.Posted, "play_sx_domoparadisso_socialrank_up"));
 		Assert.Equal("300", UI.TextDebt.text);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -101,7 +99,7 @@ public class CredentialHudTests : HudTest
 		Assert.Equal("1000/1000", prog.Count.text);
 		Assert.Equal(new[] { 700f, 1000f, 1000f }, new[] { prog.Slide.minValue, prog.Slide.maxValue, prog.Slide.value });
 		Assert.Equal(1, Count(DialogueManager.Alerts, "RANK UP"));
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -115,7 +113,7 @@ public class CredentialHudTests : HudTest
 		Assert.Equal("Liker", prog.Title.text);
 		Assert.Equal("25/25", prog.Count.text);
 		Assert.Empty(DialogueManager.Alerts);
-		Clean();
+		NoErrors();
 	}
 }
 
@@ -144,7 +142,7 @@ public class LikesHudTests : HudTest
 		Assert.True(Near(UI.Likes.transform.position, b));
 		Host.Run(2.5f);
 		Assert.True(Near(UI.Likes.transform.position, a));
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -166,7 +164,7 @@ public class LikesHudTests : HudTest
 		UI.GiveLikes(0, 8);
 		Host.Run(1f);
 		Assert.Equal(8, DialogueLua.GetVariable("Likes").AsInt);
-		Clean();
+		NoErrors();
 	}
 }
 
@@ -191,7 +189,7 @@ public class MoneyHudTests : HudTest
 		Assert.Equal(Color.green, UI.DebtTxt.color);
 		Host.Run(1.5f);
 		Assert.True(Near(UI.Debt.transform.position, y));
-		Clean();
+		NoErrors();
 	}
 }
 
@@ -210,7 +208,7 @@ public class AlertHudTests : HudTest
 		Assert.False(UI.Alerts[3].activeSelf);
 		Assert.Equal(CursorLockMode.Locked, Cursor.lockState);
 		Assert.True(DomoLevel.Player.Active);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -232,7 +230,7 @@ public class AlertHudTests : HudTest
 		UI.BtnPressed();
 		Assert.False(UI.Alerts[11].activeSelf);
 		Assert.Equal(new[] { 3, 3 }, new[] { shown, accepted });
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -244,7 +242,7 @@ public class AlertHudTests : HudTest
 		Host.Run(0.2f);
 		Assert.True(UI.Alerts[1].activeSelf);
 		Assert.Equal(CursorLockMode.None, Cursor.lockState);
-		Clean();
+		NoErrors();
 	}
 }
 
@@ -278,7 +276,7 @@ public class PauseHudTests : HudTest
 		Tap(KeyCode.Tab);
 		Assert.False(UI.PauseController.activeSelf);
 		Assert.False(UI.QuestLog.IsOpen);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -307,7 +305,7 @@ public class PauseHudTests : HudTest
 		Assert.False(UI.QuestLog.IsOpen);
 		UI.ShowPauseMenu();
 		Assert.True(UI.QuestLog.IsOpen);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -318,7 +316,7 @@ public class PauseHudTests : HudTest
 		Tabs._Tabs[1].DispatchPressed();
 		Assert.Equal(0, Tabs.Index);
 		Assert.False(UI.QuestLog.IsOpen);
-		Clean();
+		NoErrors();
 	}
 }
 
@@ -361,7 +359,7 @@ public class DockHudTests : HudTest
 		Assert.True(UI.CameraUI.activeSelf);
 		UI.HideCameraUI();
 		Assert.False(UI.CameraUI.activeSelf);
-		Clean();
+		NoErrors();
 	}
 }
 
@@ -392,7 +390,7 @@ public class FadeHudTests : HudTest
 		Host.Run(0.3f);
 		Assert.True(text.color.a > rising);
 		Assert.Equal("B", text.text);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -419,7 +417,7 @@ public class FadeHudTests : HudTest
 		Assert.Equal(0, outs);
 		Host.Run(2f);
 		Assert.Equal(new[] { 2, 1 }, new[] { ins, outs });
-		Clean();
+		NoErrors();
 	}
 }
 
@@ -449,7 +447,7 @@ public class SmallHudTests : HudTest
 		// Past the second colour at 3 s it blends back: at 3.75 s it is three quarters there.
 		Host.Run(2.25f);
 		Assert.True(Mathf.Abs(blink.color.r - 0.75f) < 0.05f);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -490,7 +488,7 @@ public class SmallHudTests : HudTest
 		// Only the map's own children move the pointer.
 		GameObject.Find("Nested").GetComponent<MapArea>().AreaActivate();
 		Assert.Equal("www.plaza.domo", map.Url.text);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -506,6 +504,6 @@ public class SmallHudTests : HudTest
 		});
 		password.InjectInfo(new List<int> { 3, 0, 3, 1 });
 		Assert.Equal(new[] { icons[3], icons[0], icons[3] }, password.Images.Select(i => i.sprite));
-		Clean();
+		NoErrors();
 	}
 }

@@ -61,8 +61,6 @@ public class LevelObjectTests : GameTest
 		Host.Run(0.1f);
 	}
 
-	static void Clean() { Assert.DoesNotContain(Host.Log, l => l.StartsWith("Error")); }
-
 	static bool Shown(string name) { return GameObject.Find(name) != null; }
 
 	static int Count(string name) { return Object.FindObjectsOfType<Transform>().Count(t => t.name == name); }
@@ -106,7 +104,7 @@ public class LevelObjectTests : GameTest
 		Assert.True(!cam.enabled && !Locked(p) && hand.enabled && ui.activeSelf && Shown("Reticle") && DomoLevel.UI.isDockShowing);
 		Click();
 		Assert.False(cam.enabled || p.isCutscene);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -130,7 +128,7 @@ public class LevelObjectTests : GameTest
 			Host.Run(1f);
 		}
 		Assert.True(cams.All(c => !c.enabled) && !Locked(p) && Shown("Reticle") && !ui.activeSelf);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -158,7 +156,7 @@ public class LevelObjectTests : GameTest
 		Assert.False(Shown("BridgeLever"));
 		Say("SendMessage(Ascend, ,Elevator)");
 		Assert.Equal(top.transform.position, p.transform.position);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -181,7 +179,7 @@ public class LevelObjectTests : GameTest
 			Assert.Equal(i == 0 ? 0f : 5f, p.transform.position.x, 2);
 		}
 		Assert.Equal(5f, p.transform.position.z, 2);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -204,7 +202,7 @@ public class LevelObjectTests : GameTest
 		Assert.Equal(Front, GameObject.Find("Chest Explosion(Clone)").transform.position);
 		Assert.True(gen.Off.activeSelf && !gen.On.activeSelf && !Shown("Laser"));
 		Posted("play_sx_aquanet_wavemachine_break", "stop_sx_aquanet_wavemachine_loop");
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -233,7 +231,7 @@ public class LevelObjectTests : GameTest
 		Assert.Equal(3f, GameObject.Find("Dust(Clone)").transform.position.x, 2);
 		Host.Run(0.5f);
 		Assert.Equal(0, Count("Dust(Clone)"));
-		Clean();
+		NoErrors();
 	}
 
 	// A water zone off to the side; the Head carries the fall filter.
@@ -265,7 +263,7 @@ public class LevelObjectTests : GameTest
 				Dip(w.gameObject, true);
 				Assert.Equal(run == 0 ? 1 : 0, Falls());
 				Assert.Equal(run == 0, GameObject.Find("Head").GetComponent<CameraFilterPack_Distortion_Dream2>().enabled);
-				Clean();
+				NoErrors();
 			}
 		}
 		finally
@@ -319,7 +317,7 @@ public class LevelObjectTests : GameTest
 		Assert.True(RenderSettings.fogDensity == 0.001f && !RenderSettings.fog);
 		Dip(thick, true);
 		Assert.True(RenderSettings.fogDensity == 0.01f && RenderSettings.fog);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -355,7 +353,7 @@ public class LevelObjectTests : GameTest
 		rider.transform.position = V(30, 1, 0);
 		Host.Run(0.1f);
 		Assert.Same(home.transform, rider.transform.parent);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -380,7 +378,7 @@ public class LevelObjectTests : GameTest
 		Say("SendMessage(Bypas, ,Rot)");
 		Assert.True(DialogueLua.GetVariable("swimdone").AsBool && DialogueManager.Alerts.Last() == "GOT SWIM");
 		Assert.Equal("sx_cruise_gotswimfanfare", AkSoundEngine.Posted.Last());
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -406,7 +404,7 @@ public class LevelObjectTests : GameTest
 		Click();
 		Assert.True(!PlayerPrefs.HasKey("playerequipment") && scr._likes == 0 && scr.AccountMoney == 0);
 		Assert.True(scr.LikeScore.text == "0" && scr.menulikes.text == "0" && Host.QuitRequested && Shown("Wipe"));
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -443,7 +441,7 @@ public class LevelObjectTests : GameTest
 		Assert.True(DialogueManager.Alerts.Contains("PROGRESS SAVED") && anim.CurrentState == "Save");
 		Host.Run(0.8f);
 		Assert.True(anim.CurrentState == "Idle" && anim.speed == 1f);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -492,7 +490,7 @@ public class LevelObjectTests : GameTest
 		Say("SendMessage(Ending, ,Exit)");
 		Host.Step();
 		Assert.Equal("01Menu", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -545,7 +543,7 @@ public class LevelObjectTests : GameTest
 		Assert.True(widest == 80f && cam.fieldOfView < 80f && cam.fieldOfView > 60f);
 		Host.Run(0.3f);
 		Assert.Equal(60f, cam.fieldOfView);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -565,7 +563,7 @@ public class LevelObjectTests : GameTest
 		Assert.True(eye.activeSelf);
 		Click();
 		Assert.False(eye.activeSelf);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -616,7 +614,7 @@ public class LevelObjectTests : GameTest
 			Host.Run(waits[i]);
 			Assert.True(mover == null && sr.sprite == sprites[i % 2]);
 		}
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -658,7 +656,7 @@ public class LevelObjectTests : GameTest
 		Click();
 		trail.Liked();
 		Assert.True(mashes == 2 && trail.Amount == 1 && Count("MashLike(Clone)") == 3);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -688,6 +686,6 @@ public class LevelObjectTests : GameTest
 		Say("SendMessage(DMTMXDomoWaves, ,OBRAZOAudio); SendMessage(OBRAZOStopStory1, ,OBRAZOAudio)");
 		Assert.Equal(new[] { "stop_sx_domoparadisso_amb_entrancetunnel", "play_sx_domoparadisso_amb_waves", "stop_sx_domoparadisso_amb_dogestory",
 			"stop_mx_domo_dogestory" }, AkSoundEngine.Posted);
-		Clean();
+		NoErrors();
 	}
 }

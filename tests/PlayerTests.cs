@@ -69,8 +69,6 @@ public abstract class PlayerTest : GameTest
 
 	protected static int Count(IEnumerable<string> list, string item) { return list.Count(s => s == item); }
 
-	protected static void Clean() { Assert.DoesNotContain(Host.Log, l => l.StartsWith("Error")); }
-
 	protected static bool Near(Vector3 a, Vector3 b, float eps = 0.01f) { return (a - b).magnitude < eps; }
 
 	// Puts the zone on the player for a few physics steps (enter, stay), or away from it (exit).
@@ -130,7 +128,7 @@ public class MovePlayerTests : PlayerTest
 		Assert.True(P.transform.position.y > 1.5f);
 		Host.Run(2f);
 		Assert.Equal(1f, P.transform.position.y, 1);
-		Clean();
+		NoErrors();
 	}
 }
 
@@ -161,7 +159,7 @@ public class ToolPlayerTests : PlayerTest
 		Tap(KeyCode.Q); // draws again instead of cycling
 		Assert.True(P.isDrawing);
 		Assert.Equal(4, P.EquipmentID);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -188,7 +186,7 @@ public class ToolPlayerTests : PlayerTest
 		Assert.Equal(1, P.Tools.Count(t => t.activeSelf));
 		P.GoodbyeBrokenReality();
 		Assert.All(P.Tools, t => Assert.False(t.GetComponent<IWeapon>().Acquired));
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -211,7 +209,7 @@ public class ToolPlayerTests : PlayerTest
 		Assert.False(P.CanInteract);
 		Host.Run(0.06f);
 		Assert.True(P.CanInteract);
-		Clean();
+		NoErrors();
 	}
 
 }
@@ -233,7 +231,7 @@ public class PickupPlayerTests : PlayerTest
 		Assert.True(P.isDrawing);
 		Assert.True(P.Tools[0].activeSelf);
 		Assert.Equal(1, DomoLevel.UI._Dock.GetComponent<Animator>().GetInteger("Index"));
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -265,7 +263,7 @@ public class PickupPlayerTests : PlayerTest
 		Assert.True(DomoLevel.ScreenController.isMegaCard);
 		Assert.Equal(1, P.EquipmentChecker.Equipment[7]);
 		Assert.Equal(2, P.EquipmentID);
-		Clean();
+		NoErrors();
 	}
 
 }
@@ -284,7 +282,7 @@ public class LikerPlayerTests : PlayerTest
 		Assert.Equal(1, DomoLevel.ScreenController._likes);
 		Assert.Equal("Like", Hand.CurrentState);
 		Assert.Contains("play_sx_player_equipment_liker_clicknothing", AkSoundEngine.Posted);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -343,7 +341,7 @@ public class LikerPlayerTests : PlayerTest
 		UseOn(book);
 		Assert.True(DomoLevel.UI.Books[1].activeSelf);
 		Assert.False(P.Active); // the book shows as an alert
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -368,7 +366,7 @@ public class LikerPlayerTests : PlayerTest
 		Assert.Equal(4, PlayerPrefs.GetInt("levenumber"));
 		Host.Run(4f);
 		Assert.Equal("04Axis", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
-		Clean();
+		NoErrors();
 	}
 }
 
@@ -405,7 +403,7 @@ public class KatanaPlayerTests : PlayerTest
 		Assert.Equal(new[] { "MESSAGE DELIVERED" }, DialogueManager.Alerts);
 		Assert.True(DialogueLua.GetVariable("vandalisms").AsBool);
 		Assert.Equal(7, Count(AkSoundEngine.Posted, "play_sx_elements_brokencolumn"));
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -425,7 +423,7 @@ public class KatanaPlayerTests : PlayerTest
 		Assert.Equal(4, Count(AkSoundEngine.Posted, "play_sx_questadded"));
 		Host.Run(5.2f);
 		Assert.Equal(25, DomoLevel.ScreenController._likes);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -462,7 +460,7 @@ public class KatanaPlayerTests : PlayerTest
 		Assert.False(gen.LaserWalls[0].gameObject.activeSelf);
 		Assert.True(weed.GetComponent<MotorWeed>().Dead);
 		Assert.False(weed.activeSelf);
-		Clean();
+		NoErrors();
 	}
 }
 
@@ -494,7 +492,7 @@ public class CardPlayerTests : PlayerTest
 		UseOn(atm);
 		Assert.Equal(1, atm.GetComponent<ATM>().Likes);
 		Assert.Equal(1, DomoLevel.ScreenController._likes);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -521,7 +519,7 @@ public class CardPlayerTests : PlayerTest
 		Assert.Equal(0, P.JustBought);
 		Assert.Equal(0, DomoLevel.ScreenController._likes);
 		Assert.DoesNotContain("play_sx_player_equipment_creditcard_buy", AkSoundEngine.Posted);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -552,7 +550,7 @@ public class CardPlayerTests : PlayerTest
 		P.AltUse();
 		Host.Step();
 		Assert.True(P.EyeOfDrunk.gameObject.activeSelf);
-		Clean();
+		NoErrors();
 	}
 }
 
@@ -601,7 +599,7 @@ public class PointerPlayerTests : PlayerTest
 		Host.Run(0.6f);
 		Assert.Equal(25f, Motor.movement.gravity);
 		Assert.True(P.ActiveMovement);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -630,7 +628,7 @@ public class PointerPlayerTests : PlayerTest
 		Assert.Equal(0f, Motor.movement.gravity);
 		Host.Run(0.25f);
 		Assert.Equal(25f, Motor.movement.gravity);
-		Clean();
+		NoErrors();
 	}
 }
 
@@ -661,7 +659,7 @@ public class CameraPlayerTests : PlayerTest
 		Assert.False(P.isHoldingCam());
 		Assert.False(DomoLevel.UI.CameraUI.activeSelf);
 		Assert.Equal(1, dock.GetInteger("Index"));
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -710,7 +708,7 @@ public class CameraPlayerTests : PlayerTest
 		Host.Run(0.35f);
 		Assert.False(P.EyeOfTruth.activeSelf);
 		Assert.Equal(0, P._rainbow_cam.FilterID);
-		Clean();
+		NoErrors();
 	}
 }
 
@@ -736,7 +734,7 @@ public class BookmarkPlayerTests : PlayerTest
 		Assert.Equal(0f, P.transform.eulerAngles.y, 1);
 		Assert.False(P._Bookmark.activeSelf);
 		Assert.Equal("Del", P.BookmarkerTool.CurrentState);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -769,7 +767,7 @@ public class BookmarkPlayerTests : PlayerTest
 		P.EquipTool(0);
 		Host.Step();
 		Assert.False(P.PromptDeleteBookmarker.activeSelf);
-		Clean();
+		NoErrors();
 	}
 }
 
@@ -789,7 +787,7 @@ public class ZonePlayerTests : PlayerTest
 		Assert.False(like.GetComponent<BoxCollider>().enabled);
 		Assert.Equal(1, DomoLevel.ScreenController._likes);
 		Assert.Contains("play_sx_player_equipment_liker_get", AkSoundEngine.Posted);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -848,7 +846,7 @@ public class ZonePlayerTests : PlayerTest
 		P.DMTroncoRotateXd(new Vector3(0f, 90f, 0f));
 		Enter(rot);
 		Assert.Equal(90f, rot.GetComponent<RotEvalu>().XX, 1);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -898,7 +896,7 @@ public class ZonePlayerTests : PlayerTest
 		Assert.True(P._Bookmark.activeSelf);
 		Enter(del);
 		Assert.False(P._Bookmark.activeSelf);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -921,7 +919,7 @@ public class ZonePlayerTests : PlayerTest
 		Assert.True(PlayerPrefs.HasKey("brokensave"));
 		Host.Run(4f);
 		Assert.Equal("000End", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
-		Clean();
+		NoErrors();
 	}
 }
 
@@ -952,7 +950,7 @@ public class TalkPlayerTests : PlayerTest
 		Assert.False(P.GetComponent<Selector>().enabled);
 		Host.Run(0.2f);
 		Assert.True(P.GetComponent<Selector>().enabled);
-		Clean();
+		NoErrors();
 	}
 }
 
@@ -996,6 +994,6 @@ public class CruiseKeyPlayerTests : PlayerTest
 		door.transform.position = new Vector3(3f, 1f, 0f);
 		Host.Step();
 		Assert.Equal("Far", door._Animator.CurrentState);
-		Clean();
+		NoErrors();
 	}
 }

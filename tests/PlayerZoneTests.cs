@@ -51,7 +51,7 @@ public class WalkerPlayerZoneTests : PlayerTest
 		Assert.True(body.transform.position.x > 5.5f);
 		Assert.Equal(2.5f, body.transform.position.z, 1);
 		Assert.True(body.transform.position.y < -2f);
-		Clean();
+		NoErrors();
 	}
 }
 
@@ -135,7 +135,7 @@ public class ZonePlayerZoneTests : PlayerTest
 		Assert.Equal(1, ended);
 		Host.Run(4f);
 		Assert.Contains("DomoParadisso", AkBankManager.Unloaded); // the faded-out exit left the level
-		Clean();
+		NoErrors();
 	}
 
 	static Animator Anim(GameObject zone) { return zone.AddComponent<Animator>(); }
@@ -195,7 +195,7 @@ public class ZonePlayerZoneTests : PlayerTest
 		Assert.Null(lever.GetComponent<Animator>().CurrentState);
 		Enter(onTrigger);
 		Assert.Equal("Spin", onTrigger.GetComponent<Animator>().CurrentState);
-		Clean();
+		NoErrors();
 	}
 }
 
@@ -237,6 +237,6 @@ public class LensPlayerZoneTests : PlayerTest
 		Assert.Equal(2, Count(AkSoundEngine.Posted, "play_sx_aquanet_glitchlense_point"));
 		Assert.True(DialogueLua.GetVariable("templeopen").AsBool);
 		Assert.Contains("play_sx_aquanet_constellations", AkSoundEngine.Posted);
-		Clean();
+		NoErrors();
 	}
 }

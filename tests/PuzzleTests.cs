@@ -41,13 +41,6 @@ public class PuzzleTests : GameTest
 
 	static Sprite Icon() { return Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero); }
 
-	static void Clean()
-	{
-		string error = Host.Log.FirstOrDefault(l => l.StartsWith("Error"));
-		if (error != null)
-			throw new Xunit.Sdk.XunitException(error);
-	}
-
 	static bool Lua(string name) { return DialogueLua.GetVariable(name).AsBool; }
 
 	// The Domo level with the player walked onto the liker pickup (ending near z 4, facing +z);
@@ -118,7 +111,7 @@ public class PuzzleTests : GameTest
 		Assert.True(g.Triggers[0].activeSelf);
 		Assert.False(g.Triggers[1].activeSelf || g.Triggers[2].activeSelf || Lua("cradleportal"));
 		Assert.Contains("play_sx_innernet_victorybell", AkSoundEngine.Posted);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -163,7 +156,7 @@ public class PuzzleTests : GameTest
 		Host.Step();
 		Assert.False(g.Phishpas.activeSelf);
 		Assert.True(g.ErrorPas.activeSelf);
-		Clean();
+		NoErrors();
 	}
 
 	// The captain's bar game, started as its conversation does it: SendMessage(PrepareGame,,Captain).
@@ -215,7 +208,7 @@ public class PuzzleTests : GameTest
 		bar.PrepareGame();
 		Host.Step();
 		Assert.Equal((15f - 0.012f).ToString("F2"), bar.Text.text);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -238,7 +231,7 @@ public class PuzzleTests : GameTest
 		Host.Step(160);
 		Assert.Equal(new[] { "TRY AGAIN!", "TRY AGAIN!" }, DialogueManager.Alerts);
 		Assert.False(Lua("captaingame") || Lua("captainimpressed"));
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -270,7 +263,7 @@ public class PuzzleTests : GameTest
 		Assert.True(Lua("mafiatrust"));
 		Host.Run(2f);
 		Near(new Vector3(0f, 1f, 6.5f), game.Spy.transform.position);
-		Clean();
+		NoErrors();
 	}
 
 	// A kitchen as the scene holds it: ingredients on the table, three pan slots, the dish pass
@@ -344,7 +337,7 @@ public class PuzzleTests : GameTest
 		Assert.True(Lua("restaurantcomplete"));
 		Assert.Equal(-1, liker.HoldingID);
 		Assert.False(liker.Hold[0].activeSelf);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -388,7 +381,7 @@ public class PuzzleTests : GameTest
 		client.GiveItem(1);
 		Assert.Equal(2, DialogueLua.GetVariable("waiterscore").AsInt);
 		Assert.True(Lua("restaurantcomplete"));
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -445,8 +438,8 @@ public class PuzzleTests : GameTest
 		Host.Run(1.5f);
 		Assert.True(near == null);
 		Assert.True(far != null);
-		Clean();
-		Clean();
+		NoErrors();
+		NoErrors();
 	}
 
 	[Fact]
@@ -497,7 +490,7 @@ public class PuzzleTests : GameTest
 		props.Where(p => p != null && p.CanPurchase).ToList().ForEach(p => p.Purchase());
 		Host.Run(1f);
 		Assert.True(store == null);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -525,7 +518,7 @@ public class PuzzleTests : GameTest
 			store.Items.First(g => g.GetComponent<Prop>().PurchaseName == store.Objective.Son.GetComponent<Prop>().PurchaseName).GetComponent<Prop>().Purchase();
 		Assert.True(shop.WinTrigger.activeSelf);
 		Assert.Equal(new[] { "FLORAL SHOPPER" }, DialogueManager.Alerts);
-		Clean();
+		NoErrors();
 	}
 
 	static OBRAZODoor Door(string name, float x)
@@ -568,7 +561,7 @@ public class PuzzleTests : GameTest
 		Assert.False(a.Active || b.Active);
 		Host.Run(3f);
 		Assert.True(a.Hit && b.Hit);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -601,7 +594,7 @@ public class PuzzleTests : GameTest
 		Near(new Vector3(5f, 0f, 50f), b.transform.position);
 		Assert.True(other._first_state && !sw._activated);
 		Assert.Equal("LeverOff", sw._Animator.CurrentState);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -639,7 +632,7 @@ public class PuzzleTests : GameTest
 		door.Die();
 		Host.Step();
 		Assert.True(door == null);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -699,7 +692,7 @@ public class PuzzleTests : GameTest
 		once.Leversear();
 		once.Leversear();
 		Assert.Equal("LeverOn", once.Animator.CurrentState);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -752,7 +745,7 @@ public class PuzzleTests : GameTest
 		Host.Run(1f);
 		aqua.LeverActivate();
 		Assert.Equal("Down", aqua.Anim.CurrentState);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -798,7 +791,7 @@ public class PuzzleTests : GameTest
 		Host.Run(1f);
 		Assert.True(group.Incrementon == null);
 		Near(new Vector3(0f, 1f, 50f), group.Door.transform.position);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -825,7 +818,7 @@ public class PuzzleTests : GameTest
 		Assert.DoesNotContain("Encryption Aqcuired", DialogueManager.Alerts);
 		babies.Babies[12].Grab();
 		Assert.Equal("Encryption Aqcuired", DialogueManager.Alerts.Last());
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -859,7 +852,7 @@ public class PuzzleTests : GameTest
 		Assert.False(npc.Trigger.activeSelf);
 		Host.Run(2f);
 		Assert.True(npc.Trigger.activeSelf);
-		Clean();
+		NoErrors();
 	}
 
 	[Fact]
@@ -904,6 +897,6 @@ public class PuzzleTests : GameTest
 		Assert.Equal(5, DialogueLua.GetVariable("npcstalked").AsInt);
 		DomoLevel.Player.OnDispatchFinishTalk();
 		Assert.Equal("SOCIALIZED GOOD", DialogueManager.Alerts.Last());
-		Clean();
+		NoErrors();
 	}
 }

@@ -38,8 +38,6 @@ public class SaveTests : GameTest
 
 	static List<int> Saved(string key) { return EzPrefs.Load(new List<int>(), key); }
 
-	static void Clean() { Assert.DoesNotContain(Host.Log, l => l.StartsWith("Error")); }
-
 	static void Walk(KeyCode key, int frames) { Host.Hold(key, frames); Host.Step(frames); }
 
 	static GameObject Obj(string name, bool active = true, Transform parent = null)
@@ -87,7 +85,7 @@ public class SaveTests : GameTest
 		DialogueLua.SetVariable("domosaved", false);
 		PersistentDataManager.ApplySaveData(PlayerPrefs.GetString("brokensave"));
 		Assert.True(DialogueLua.GetVariable("domosaved").AsBool);
-		Clean();
+		NoErrors();
 	}
 
 	// Below three triangles only Domo's glitch marks the level: two found and all three [PREFAB]Illuminati gone.
@@ -108,7 +106,7 @@ public class SaveTests : GameTest
 		SaveSequence();
 		Assert.Equal(1, PlayerPrefs.GetInt("illusdomo"));
 		Assert.Equal(1, PlayerPrefs.GetInt("illuminatis"));
-		Clean();
+		NoErrors();
 	}
 
 	// Played: take the liker, like the mashable twice, save at the vending machine; the next run loads it all.
@@ -137,7 +135,7 @@ public class SaveTests : GameTest
 		Assert.True(DialogueLua.GetVariable("domosaved").AsBool);
 		Assert.False(DialogueLua.GetVariable("stale").AsBool);
 		Assert.Equal(new Vector3(3f, 1f, 4f), DomoLevel.Player.transform.localPosition);
-		Clean();
+		NoErrors();
 		File.Delete(prefs);
 	}
 
@@ -164,7 +162,7 @@ public class SaveTests : GameTest
 		Play(Axis);
 		Assert.Equal(0, Save.IlluminatisOnWall.Count(w => w.activeSelf));
 		Assert.False(Save.InnernetBarrier.activeSelf);
-		Clean();
+		NoErrors();
 	}
 
 	// GeoDrogas turns a balance at or above -12500 into that debt and leaves a bigger debt; without it money loads as saved.
@@ -200,7 +198,7 @@ public class SaveTests : GameTest
 		Assert.Equal(3, store.Items.Count);
 		Host.Run(3f);
 		Assert.Equal(new[] { "Near" }, store.Items.Select(i => i.name));
-		Clean();
+		NoErrors();
 	}
 
 	// On Domo a saved true variable switches its objects and the UI texts show saved counters; other levels are left alone.
@@ -240,7 +238,7 @@ public class SaveTests : GameTest
 		Assert.False(on.activeSelf);
 		Assert.True(off.activeSelf);
 		Assert.Equal("-", texts[0].text);
-		Clean();
+		NoErrors();
 		File.Delete(prefs);
 	}
 
@@ -280,7 +278,7 @@ public class SaveTests : GameTest
 		Assert.True(checker._IlluminatiCamera.activeSelf && checker.IlluIcon.activeSelf && checker._Camera.isilluminatilens);
 		Assert.False(checker._GlitchCamera.activeSelf || checker.GlitchIcon.activeSelf);
 		Assert.False(DomoLevel.ScreenController.isMegaCard);
-		Clean();
+		NoErrors();
 	}
 
 	// Defaults come from the children and are saved at once; a like, two mashes, a swipe and a photo later, the next run restores them.
@@ -347,7 +345,7 @@ public class SaveTests : GameTest
 		Assert.False(point.gameObject.activeSelf);
 		Assert.True(point.Taken);
 		Assert.False(quick.gameObject.activeSelf);
-		Clean();
+		NoErrors();
 		File.Delete(prefs);
 	}
 
@@ -400,7 +398,7 @@ public class SaveTests : GameTest
 		File.Delete(prefs);
 		Application.Quit();
 		Assert.Contains("count_likes", File.ReadAllText(prefs));
-		Clean();
+		NoErrors();
 		File.Delete(prefs);
 	}
 
@@ -434,7 +432,7 @@ public class SaveTests : GameTest
 		}
 		Assert.Same(manager, UnityEngine.Object.FindObjectOfType<SavePointManagerAHuevoCarnal>());
 		Assert.Single(UnityEngine.Object.FindObjectsOfType<SavePointManagerAHuevoCarnal>());
-		Clean();
+		NoErrors();
 	}
 
 	// The end screens read the saved counters; the debriefing frees the cursor, fades in and returns to scene 0 three seconds after the last call.
@@ -472,7 +470,7 @@ public class SaveTests : GameTest
 		Host.Run(0.2f);
 		Assert.Equal("00Splash", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
 		Assert.Single(Host.Log, l => l == "Scene loaded: 00Splash");
-		Clean();
+		NoErrors();
 	}
 
 	// Walking into the sixteenth triangle opens the barrier and counts it in the level; the counter skips scenes without its
@@ -512,6 +510,6 @@ public class SaveTests : GameTest
 		failsafed.SetActive(false);
 		Host.Step();
 		Assert.False(failsafed.activeSelf);
-		Clean();
+		NoErrors();
 	}
 }

@@ -27,8 +27,6 @@ public class SceneFlowTests : GameTest
 
 	static string Active { get { return SceneManager.GetActiveScene().name; } }
 
-	internal static void NoErrors() { Assert.DoesNotContain(Host.Log, l => l.StartsWith("Error")); }
-
 	internal static void LoadDomo(Action tweak = null)
 	{
 		Register(("02Domo", tweak == null ? DomoLevel.Build : () => { DomoLevel.Build(); tweak(); }));
