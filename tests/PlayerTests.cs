@@ -130,6 +130,23 @@ public class MovePlayerTests : PlayerTest
 		Assert.Equal(1f, P.transform.position.y, 1);
 		NoErrors();
 	}
+
+	[Fact]
+	public void GroundSteeperThanMaxSlopeTurnsJumpingOff()
+	{
+		Level();
+		GameObject ramp = Thing("Ramp", 40f, 0f, 0f, false, 4f); // off the floor, under the player in the air
+		ramp.transform.localScale = new Vector3(1f, 0.05f, 1f);
+		CharacterMotor motor = P.GetComponent<CharacterMotor>();
+		foreach (float tilt in new[] { 50f, 40f })
+		{
+			ramp.transform.rotation = Quaternion.Euler(0f, 0f, tilt);
+			P.transform.position = new Vector3(40f, 6f, 0f);
+			Host.Step();
+			Assert.Equal(tilt <= P.MaxSlope, motor.jumping.enabled);
+		}
+		NoErrors();
+	}
 }
 
 public class ToolPlayerTests : PlayerTest

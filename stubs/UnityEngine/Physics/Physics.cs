@@ -64,12 +64,32 @@ namespace UnityEngine
 					continue;
 				float t;
 				Vector3 n;
-				if (!Slab(c.WorldBox().Grow(radius), origin, dir, out t, out n) || t > maxDistance || t >= best)
+				if (!TurnedSlab(c, radius, origin, dir, out t, out n) || t > maxDistance || t >= best)
 					continue;
 				best = t;
 				hitInfo = new RaycastHit { collider = c, distance = t, normal = n, point = origin + dir * t - n * radius };
 			}
 			return best < float.PositiveInfinity;
+		}
+
+		/// <summary>
+		/// A box turns with its transform, as Unity's BoxCollider does: the ray is tested in the box's own axes and the
+		/// normal of the face it meets is turned back into the world.
+		/// </summary>
+		static bool TurnedSlab(Collider c, float radius, Vector3 o, Vector3 d, out float t, out Vector3 n)
+		{
+			if (!(c is BoxCollider))
+				return Slab(c.WorldBox().Grow(radius), o, d, out t, out n);
+			Quaternion turn = c.transform.rotation;
+			Vector3 center, size;
+			c.LocalShape(out center, out size);
+			Vector3 scale = c.transform.lossyScale;
+			Vector3 half = Collider.Abs(new Vector3(size.x * scale.x, size.y * scale.y, size.z * scale.z)) * 0.5f;
+			Vector3 worldCenter = c.transform.position + turn * new Vector3(center.x * scale.x, center.y * scale.y, center.z * scale.z);
+			Quaternion back = Quaternion.Inverse(turn);
+			bool hit = Slab(new Box(half * -1f, half).Grow(radius), back * (o - worldCenter), back * d, out t, out n);
+			n = turn * n;
+			return hit;
 		}
 
 		static bool Slab(Box b, Vector3 o, Vector3 d, out float tEnter, out Vector3 normal)
