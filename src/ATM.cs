@@ -23,7 +23,6 @@ public class ATM : MonoBehaviour
 		{
 			this.Likes--;
 			this.UpdateCount();
-			AkSoundEngine.PostEvent("play_sx_domoparadisso_UI_youlikethis", this.gameObject);
 			if (this.OnSwipedWithAFuckingCreditCard != null)
 			{
 				this.OnSwipedWithAFuckingCreditCard(this);
