@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using PixelCrushers.DialogueSystem;
 using UnityEngine;
+using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -375,8 +376,17 @@ public class SceneFlowTests : GameTest
 		PlayerPrefs.SetInt("cruisekeys", 3);
 		PlayerPrefs.SetInt("count_likes", 7);
 		PlayerPrefs.SetInt("money", 250);
-		LoadDomo(() => DomoLevel.ScreenController.TitlerVar = "domotitle");
+		ATM atm = null;
+		LoadDomo(() =>
+		{
+			DomoLevel.ScreenController.TitlerVar = "domotitle";
+			atm = new GameObject("ATM").AddComponent<ATM>();
+			atm.Likes = 4;
+			atm.Count = new GameObject("ATMCount").AddComponent<Text>();
+			DomoLevel.ScreenController._ATM.Add(atm);
+		});
 		ScreenDomoParadisso scr = DomoLevel.ScreenController;
+		Assert.Equal("4", atm.Count.text);
 		Vector3 at = DomoLevel.Player.transform.position;
 		Assert.Equal(new Vector2(3f, 4f), new Vector2(at.x, at.z));
 		Assert.Equal("DOMO PARADISSO", DomoLevel.UI.Title.Title.text);
