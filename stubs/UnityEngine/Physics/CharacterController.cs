@@ -19,8 +19,6 @@ namespace UnityEngine
 		public float radius = 0.5f;
 		public Vector3 center = Vector3.zero;
 		public float slopeLimit = 45f;
-		public float stepOffset = 0.3f;
-		public float skinWidth = 0.08f;
 
 		public bool isGrounded { get; private set; }
 		public Vector3 velocity { get; private set; }

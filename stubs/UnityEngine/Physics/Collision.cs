@@ -5,9 +5,6 @@ namespace UnityEngine
 	{
 		public Vector3 point { get; internal set; }
 		public Vector3 normal { get; internal set; }
-		public Collider thisCollider { get; internal set; }
-		public Collider otherCollider { get; internal set; }
-		public float separation { get; internal set; }
 	}
 
 	/// <summary>Sent with OnCollisionEnter; describes the other side.</summary>
@@ -28,16 +25,6 @@ namespace UnityEngine
 			transform = gameObject.transform;
 			this.relativeVelocity = relativeVelocity;
 			contacts = new ContactPoint[] { contact };
-		}
-
-		public int contactCount
-		{
-			get { return contacts.Length; }
-		}
-
-		public ContactPoint GetContact(int index)
-		{
-			return contacts[index];
 		}
 	}
 

@@ -7,9 +7,7 @@ namespace UnityEngine
 {
 	public static class Physics
 	{
-		public const int IgnoreRaycastLayer = 4;
 		public const int DefaultRaycastLayers = -5;
-		public const int AllLayers = -1;
 
 		public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
 		public static bool queriesHitTriggers = true;
@@ -151,9 +149,9 @@ namespace UnityEngine
 					continue;
 				Box ba = a.WorldBox(), bb = b.WorldBox();
 				Vector3 p = ContactCenter(ba, bb), n = Normal(ba, bb);
-				Send(a, "OnCollisionEnter", new Collision(b, v, new ContactPoint { point = p, normal = n, thisCollider = a, otherCollider = b }));
+				Send(a, "OnCollisionEnter", new Collision(b, v, new ContactPoint { point = p, normal = n }));
 				if (a != null && b != null)
-					Send(b, "OnCollisionEnter", new Collision(a, v * -1f, new ContactPoint { point = p, normal = n * -1f, thisCollider = b, otherCollider = a }));
+					Send(b, "OnCollisionEnter", new Collision(a, v * -1f, new ContactPoint { point = p, normal = n * -1f }));
 			}
 			Triggers();
 		}
