@@ -1479,8 +1479,8 @@ public class EdgeLord : MonoBehaviour {
 				// Gives whatever the liker holds (-1 when empty) and listens for a win to clear
 				// the held item.
 				if (ishunger != null) {
-					ishunger.GiveItem (_liker.HoldingID);
 					ishunger.OnWin += HandleClientWin;
+					ishunger.GiveItem (_liker.HoldingID);
 				}
 				if (isPress != null) {
 					isPress.OnActive ();

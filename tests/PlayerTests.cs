@@ -349,6 +349,7 @@ public class LikerPlayerTests : PlayerTest
 		UseOn(client);
 		Assert.True(DialogueLua.GetVariable("fed").AsBool);
 		Assert.True(client.GetComponent<HungryClient>().HeartIcon.activeSelf);
+		Assert.Equal(-1, P._liker.HoldingID);
 		P.AddWish(5);
 		P.AddWish(6);
 		UseOn(npc);
