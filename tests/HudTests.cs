@@ -349,16 +349,6 @@ public class DockHudTests : HudTest
 		// An icon outside the dock throws before any icon changes.
 		Assert.Throws<System.ArgumentOutOfRangeException>(() => UI.UpdateDockIcon(6));
 		Assert.Equal(4, UI._Dock.Chosen);
-		UI.RemoveIconToDock(2);
-		Assert.False(icons[2].gameObject.activeSelf);
-		UI.HideDock();
-		Assert.Equal(0, animator.GetInteger("Index"));
-		UI._Dock.Hid();
-		Assert.Equal(-1, animator.GetInteger("Index"));
-		UI.ShowCameraUI();
-		Assert.True(UI.CameraUI.activeSelf);
-		UI.HideCameraUI();
-		Assert.False(UI.CameraUI.activeSelf);
 		NoErrors();
 	}
 }

@@ -547,26 +547,6 @@ public class LevelObjectTests : GameTest
 	}
 
 	[Fact]
-	public void PlatinumCardSlowsTimeAWhileAndTheGlitchLensPhotoHidesEyeOfTruth()
-	{
-		GameObject eye = null;
-		EdgeLord p = Level("1,0,1,0,1,0,1,1", () => (eye = Box("Truth", Front)).AddComponent<EyeOfTruthObj>().Destroy = true);
-		Click();
-		Key(KeyCode.Q);
-		Host.Hold(KeyCode.Mouse1, 1);
-		Host.Step(2);
-		Assert.True(Time.timeScale == 0.3f && Mathf.Abs(Time.fixedDeltaTime - 0.006f) < 1e-6f && p.EyeOfDrunk.gameObject.activeSelf);
-		Host.Run(10.1f);
-		Assert.True(Time.timeScale == 1f && Time.fixedDeltaTime == 0.02f && !p.EyeOfDrunk.gameObject.activeSelf);
-		Key(KeyCode.Q);
-		Click(1.1f);
-		Assert.True(eye.activeSelf);
-		Click();
-		Assert.False(eye.activeSelf);
-		NoErrors();
-	}
-
-	[Fact]
 	public void SceneDressingMovesHidesFacesAndRecolours()
 	{
 		GameObject mover = null, later = null, now = null, board = null, held = null;

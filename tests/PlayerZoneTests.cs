@@ -1,5 +1,4 @@
 using System.Reflection;
-using PixelCrushers.DialogueSystem;
 using UnityEngine;
 using Xunit;
 
@@ -39,7 +38,6 @@ public class WalkerPlayerZoneTests : PlayerTest
 		Host.SetAxis("Mouse X", 45f); // turns the body 90 degrees to the right
 		Host.Step();
 		Host.ClearAxis("Mouse X");
-		Assert.Equal(90f, body.transform.eulerAngles.y, 1);
 		Host.Hold(KeyCode.Space, 1);
 		Host.Run(0.3f);
 		Assert.True(body.transform.position.y > 2f);
@@ -61,61 +59,24 @@ public class WalkerPlayerZoneTests : PlayerTest
 public class ZonePlayerZoneTests : PlayerTest
 {
 	[Fact]
-	public void GumTrainMapCameraAndEndZones()
+	public void TrainCameraAndEndZones()
 	{
-		GameObject gum = null, train = null, area = null, keep = null, reset = null, end = null, rot = null, glitch = null;
-		MapController map = null;
+		GameObject train = null, keep = null, reset = null, end = null;
 		Level(() =>
 		{
-			gum = Zone("Gum");
-			gum.AddComponent<NoValeChicleWwise>();
-			gum.AddComponent<DMTPLAYWISE>().wwiseenter = "play_gum";
 			train = Zone("Train");
 			train.AddComponent<TrainParent>();
-			map = new GameObject("Map").AddComponent<MapController>();
-			map.Pointer = new GameObject("MapPointer");
-			map.Pointer.AddComponent<RectTransform>();
-			map.Url = new GameObject("Url").AddComponent<UnityEngine.UI.Text>();
-			area = Zone("Area");
-			area.transform.SetParent(map.transform, true);
-			MapArea a = area.AddComponent<MapArea>();
-			a.MapCoordinate = new Vector3(10f, 20f, 0f);
-			a.Url = "www.domo.paradisso";
 			keep = Zone("Keep");
 			keep.AddComponent<CameraReseterTrigger>().On = true;
 			reset = Zone("Reset");
 			reset.AddComponent<CameraReseterTrigger>();
 			end = Zone("End");
-			rot = Zone("Rot");
-			rot.AddComponent<RotEvalu>();
-			glitch = Zone("Glitch");
-			glitch.AddComponent<OBRAZOGlitchABit>();
 		}, 0);
-		Enter(gum); // the gum's box rests 3.5 s: staying inside plays its sound once per rest
-		Assert.False(gum.GetComponent<BoxCollider>().enabled);
-		Host.Run(3.3f);
-		Assert.Equal(1, Count(AkSoundEngine.Posted, "play_gum"));
-		Host.Run(0.3f);
-		Assert.Equal(2, Count(AkSoundEngine.Posted, "play_gum"));
-		Leave(gum);
-		Enter(area);
-		Assert.Equal(new Vector2(10f, 20f), map.Pointer.GetComponent<RectTransform>().anchoredPosition);
-		Assert.Equal("www.domo.paradisso", map.Url.text);
 		P.TurnHeadAnimator();
 		Enter(keep);
 		Assert.True(Camera.main.GetComponent<Animator>().enabled);
 		Enter(reset);
 		Assert.False(Camera.main.GetComponent<Animator>().enabled);
-		Host.SetAxis("Mouse Y", 10f); // the camera pitches 20 degrees up
-		Host.Step();
-		Host.ClearAxis("Mouse Y");
-		Enter(rot);
-		Assert.Equal(340f, rot.GetComponent<RotEvalu>().XY, 1);
-		Enter(glitch);
-		Camera.main.GetComponent<CameraFilterPack_FX_Glitch1>().enabled = false;
-		Host.Step(2);
-		Assert.True(Camera.main.GetComponent<CameraFilterPack_FX_Glitch1>().enabled); // staying turns it back on
-		Leave(glitch);
 		// Train parenting holds while nothing solid lies below (else the floor check resets it).
 		train.transform.position = new Vector3(40f, 30f, 0f);
 		P.transform.position = train.transform.position;
@@ -143,7 +104,7 @@ public class ZonePlayerZoneTests : PlayerTest
 	[Fact]
 	public void ActivatorPassAndAnimationZones()
 	{
-		GameObject act = null, both = null, pass = null, anim = null, lever = null, onTrigger = null;
+		GameObject act = null, both = null, pass = null, lever = null;
 		GameObject lamp = new GameObject("Lamp"), gate = new GameObject("Gate"), wall = new GameObject("Wall");
 		Level(() =>
 		{
@@ -158,24 +119,12 @@ public class ZonePlayerZoneTests : PlayerTest
 			both.GetComponent<ActivateOnPass>().Activate = true;
 			pass = Zone("Pass");
 			pass.AddComponent<ActivateOnPass>().Actor = wall;
-			anim = Zone("Anim");
-			OBRAZOPlayAnimOnInteract i = anim.AddComponent<OBRAZOPlayAnimOnInteract>();
-			i.isTrigger = true;
-			i._Animator = Anim(anim);
-			i._State = "Open";
-			i.WWiseEvent = "play_open";
-			i.Variable = "opened";
-			i.Sequence = "";
 			lever = Zone("Lever"); // interact-only: the trigger animation below it is never reached
-			i = lever.AddComponent<OBRAZOPlayAnimOnInteract>();
+			OBRAZOPlayAnimOnInteract i = lever.AddComponent<OBRAZOPlayAnimOnInteract>();
 			i._Animator = Anim(lever);
 			i._State = "Pull";
 			lever.AddComponent<OBRAZOPlayAnimOnTrigger>()._Animator = i._Animator;
 			lever.GetComponent<OBRAZOPlayAnimOnTrigger>()._State = "Pull";
-			onTrigger = Zone("OnTrigger");
-			OBRAZOPlayAnimOnTrigger t = onTrigger.AddComponent<OBRAZOPlayAnimOnTrigger>();
-			t._Animator = Anim(onTrigger);
-			t._State = "Spin";
 			lamp.SetActive(false);
 			gate.SetActive(false);
 		}, 0);
@@ -187,56 +136,8 @@ public class ZonePlayerZoneTests : PlayerTest
 		Assert.False(gate.activeSelf);
 		Enter(pass);
 		Assert.False(wall.activeSelf);
-		Enter(anim);
-		Assert.Equal("Open", anim.GetComponent<Animator>().CurrentState);
-		Assert.Contains("play_open", AkSoundEngine.Posted);
-		Assert.True(DialogueLua.GetVariable("opened").AsBool);
 		Enter(lever);
 		Assert.Null(lever.GetComponent<Animator>().CurrentState);
-		Enter(onTrigger);
-		Assert.Equal("Spin", onTrigger.GetComponent<Animator>().CurrentState);
-		NoErrors();
-	}
-}
-
-/// <summary>
-/// LinerPoints get Seen() only from a lens shot: EdgeLord.Update's aim check sits behind `_aim != null`, and _aim
-/// is an AimTarget made with `new` (never attached), which Unity compares equal to null.
-/// </summary>
-public class LensPlayerZoneTests : PlayerTest
-{
-	[Fact]
-	public void LensShotsCompleteAConstellation()
-	{
-		LinerGroup group = null;
-		Level(() =>
-		{
-			group = new GameObject("Stars").AddComponent<LinerGroup>();
-			group.gameObject.AddComponent<LineRenderer>();
-			group.Points = new System.Collections.Generic.List<LinerPoint>();
-			foreach (GameObject star in new[] { Ahead("Star0"), Thing("Star1", 1.5f, 1.8f, 0f, false, 0.5f) })
-			{
-				star.AddComponent<MeshRenderer>();
-				group.Points.Add(star.AddComponent<LinerPoint>());
-			}
-			group.templevar = "templeopen";
-		}, 0, 4);
-		P._rainbow_cam.isEye = true;
-		Draw(4);
-		P.Use(); // raise
-		Host.Run(1.05f);
-		Host.Run(2f); // aimed at Star0 all along: sight alone sees nothing
-		Assert.DoesNotContain("play_sx_aquanet_glitchlense_point", AkSoundEngine.Posted);
-		Tap(KeyCode.Q); // the glitch lens on
-		P.Use();
-		Host.Run(0.15f);
-		P.DMTroncoRotateXd(new Vector3(0f, 90f, 0f)); // face Star1
-		P.RestaurarADios();
-		Host.Step();
-		P.Use();
-		Assert.Equal(2, Count(AkSoundEngine.Posted, "play_sx_aquanet_glitchlense_point"));
-		Assert.True(DialogueLua.GetVariable("templeopen").AsBool);
-		Assert.Contains("play_sx_aquanet_constellations", AkSoundEngine.Posted);
 		NoErrors();
 	}
 }

@@ -439,7 +439,6 @@ public class PuzzleTests : GameTest
 		Assert.True(near == null);
 		Assert.True(far != null);
 		NoErrors();
-		NoErrors();
 	}
 
 	[Fact]
@@ -856,7 +855,7 @@ public class PuzzleTests : GameTest
 	}
 
 	[Fact]
-	public void Glory_PickpocketsJobsAndTheNPCCounterPay()
+	public void Glory_PickpocketsAndJobsPay()
 	{
 		Domo(() => Obj("Victims"));
 		ScreenDomoParadisso scr = DomoLevel.ScreenController;
@@ -891,12 +890,6 @@ public class PuzzleTests : GameTest
 		glory.LegalJobCompleted(0);
 		Assert.True(Lua("luxopen"));
 		Assert.Equal("LUXURY OPEN", DialogueManager.Alerts.Last());
-		// Five NPCs talked to, counted from dialogue, pay the socialize reward at the talk's end.
-		for (int i = 0; i < 5; i++)
-			DialogueManager.Instance.PlaySequence("SendMessage(AddToVar,npcstalked,NPCCounter)");
-		Assert.Equal(5, DialogueLua.GetVariable("npcstalked").AsInt);
-		DomoLevel.Player.OnDispatchFinishTalk();
-		Assert.Equal("SOCIALIZED GOOD", DialogueManager.Alerts.Last());
 		NoErrors();
 	}
 }

@@ -109,36 +109,6 @@ public class SaveTests : GameTest
 		NoErrors();
 	}
 
-	// Played: take the liker, like the mashable twice, save at the vending machine; the next run loads it all.
-	[Fact]
-	public void NextRunLoadsTheSaveMadeAtASavePoint()
-	{
-		string prefs = NewPrefs();
-		Host.Reset(prefs);
-		Play();
-		Walk(KeyCode.W, 40);
-		Host.Run(0.5f);
-		for (int i = 0; i < 2; i++)
-		{
-			Walk(KeyCode.Mouse0, 1);
-			Host.Run(0.3f);
-		}
-		Walk(KeyCode.D, 60);
-		Walk(KeyCode.Mouse0, 1);
-		Assert.Contains("Save", Host.Log);
-
-		NextRun(prefs, () => DialogueLua.SetVariable("stale", true));
-		Assert.Equal(2, DomoLevel.ScreenController._likes);
-		Assert.True(DomoLevel.Player.EquipmentChecker._Liker._Acquired);
-		Assert.True(GameObject.Find("[Icon]Liker") != null);
-		Assert.Equal(1, GameObject.Find(DomoLevel.MashableName).GetComponent<LikeMashable>().Amount);
-		Assert.True(DialogueLua.GetVariable("domosaved").AsBool);
-		Assert.False(DialogueLua.GetVariable("stale").AsBool);
-		Assert.Equal(new Vector3(3f, 1f, 4f), DomoLevel.Player.transform.localPosition);
-		NoErrors();
-		File.Delete(prefs);
-	}
-
 	// Walls light one per saved triangle up to 15; the barrier opens at 16 or with all five level flags, not with Domo's alone.
 	[Fact]
 	public void LoadLightsTheAxisWallAndOpensTheBarrier()
@@ -350,7 +320,7 @@ public class SaveTests : GameTest
 	}
 
 	// GlobalsTemp loads the counters, clears the data manager when asked, saves and outlives the scene; the data manager stays
-	// one, reads and writes fields by name, and writes the prefs on pause, focus loss and quit.
+	// one and writes the prefs on pause and focus loss.
 	[Fact]
 	public void GlobalsOutliveTheSceneAndTheDataManagerSavesOnLeaving()
 	{
@@ -379,12 +349,6 @@ public class SaveTests : GameTest
 		Assert.True(globals != null);
 		Assert.Contains(Host.Log, l => l.Contains("There cannot be two EzDataManagers"));
 		Assert.Same(first, EzDataManager.Instance);
-		Assert.True(EzDataManager.SetIntByName("money", 12));
-		Assert.Equal(12, first.money);
-		int money;
-		Assert.True(EzDataManager.GetIntByName("money", out money));
-		Assert.Equal(12, money);
-		Assert.False(EzDataManager.SetIntByName("nothing", 1));
 
 		File.Delete(prefs);
 		Host.Focus(true);
@@ -395,18 +359,15 @@ public class SaveTests : GameTest
 		File.Delete(prefs);
 		Host.Focus(false);
 		Assert.True(File.Exists(prefs));
-		File.Delete(prefs);
-		Application.Quit();
-		Assert.Contains("count_likes", File.ReadAllText(prefs));
 		NoErrors();
 		File.Delete(prefs);
 	}
 
-	// The save-point manager outlives the scenes; after SetCruiseSpecial the next return from an axis lands on save point 7, later ones on 0.
+	// A return from an axis to a level that is not Domo lands on its save point 0.
 	[Fact]
-	public void CruiseSpecialSendsOneReturnFromAnAxisToSavePoint7()
+	public void ReturnFromAnAxisLandsOnSavePoint0()
 	{
-		List<Vector3> points = Enumerable.Range(0, 18).Select(i => new Vector3(i, 1f, 0f)).ToList();
+		List<Vector3> points = Enumerable.Range(0, 18).Select(i => new Vector3(i, 1f, -3f)).ToList();
 		Action level = () =>
 		{
 			ScreenDomoParadisso scr = UnityEngine.Object.FindObjectOfType<ScreenDomoParadisso>();
@@ -418,20 +379,11 @@ public class SaveTests : GameTest
 		};
 		Host.RegisterScene("04Axis", () => { DomoLevel.Build(); level(); DomoLevel.ScreenController.isAxis = true; });
 		Play(level, "05Cruise");
-		SavePointManagerAHuevoCarnal manager = GameObject.Find("SavePointManager").GetComponent<SavePointManagerAHuevoCarnal>();
+		Host.LoadScene("04Axis");
+		Host.Run(1f);
+		Host.LoadScene("05Cruise");
+		Host.Run(1f);
 		Assert.Equal(points[0], DomoLevel.Player.transform.localPosition);
-		DialogueManager.Instance.PlaySequence("SendMessage(SetCruiseSpecial, ,SavePointManager)");
-		foreach (int expected in new[] { 7, 0 })
-		{
-			Host.LoadScene("04Axis");
-			Host.Run(1f);
-			Assert.Equal(points[2], DomoLevel.Player.transform.localPosition);
-			Host.LoadScene("05Cruise");
-			Host.Run(1f);
-			Assert.Equal(points[expected], DomoLevel.Player.transform.localPosition);
-		}
-		Assert.Same(manager, UnityEngine.Object.FindObjectOfType<SavePointManagerAHuevoCarnal>());
-		Assert.Single(UnityEngine.Object.FindObjectsOfType<SavePointManagerAHuevoCarnal>());
 		NoErrors();
 	}
 

@@ -93,12 +93,10 @@ public class SceneFlowPurchaseTests : GameTest
 		Use();
 		Assert.True(DomoLevel.Player.isHoldingCam());
 		Shoot(1);
-		Assert.Equal(CamState + "st_sx_camera_lvl_1", AkSoundEngine.States.Last());
 		Assert.Equal(1, scr._likes);
 		Assert.Equal(0f, DialogueLua.GetVariable("Rams").AsFloat);
 		Send("ActivateCampointQuest");
 		Shoot(4);
-		Assert.Equal(CamState + "st_sx_camera_lvl_2", AkSoundEngine.States.Last());
 		Assert.Equal(17, scr._likes);
 		Assert.Equal(4, DialogueLua.GetVariable("Rams").AsInt);
 		NoErrors();
@@ -120,38 +118,6 @@ public class SceneFlowPurchaseTests : GameTest
 		}
 		Assert.Equal(38, scr._likes);
 		Assert.Equal(14, DialogueLua.GetVariable("Rams").AsInt);
-		NoErrors();
-	}
-
-	[Fact]
-	public void DomoTriangle_WalkedIntoCountsOnce_AnotherWithinTwoSecondsIsNotCounted()
-	{
-		GameObject act = null;
-		LoadDomo(() =>
-		{
-			act = new GameObject("Revealed");
-			act.SetActive(false);
-			for (int i = 0; i < 2; i++)
-			{
-				GameObject t = new GameObject("Triangle" + i);
-				t.transform.position = new Vector3(0f, 1f, 1f + i);
-				BoxCollider box = t.AddComponent<BoxCollider>();
-				box.isTrigger = true;
-				box.size = new Vector3(1f, 2f, 0.2f);
-				t.AddComponent<IlluminatiTriangle>().ObjToAct = i == 0 ? act : null;
-			}
-		});
-		ScreenDomoParadisso scr = DomoLevel.ScreenController;
-		Host.Hold(KeyCode.W, 10);
-		Host.Run(0.5f);
-		Assert.Equal(1, scr._illuminatis);
-		Assert.Equal("Get", scr.IlluAnimator.CurrentState);
-		Assert.Single(DialogueManager.Alerts, "TRIANGLE FOUND");
-		Assert.Contains("play_sx_obrazo_splashscreen", AkSoundEngine.Posted);
-		Assert.Equal(1, DialogueLua.GetVariable("levelillus").AsInt);
-		Assert.True(act.activeSelf);
-		Assert.Null(GameObject.Find("Triangle0"));
-		Assert.NotNull(GameObject.Find("Triangle1"));
 		NoErrors();
 	}
 

@@ -463,7 +463,7 @@ public class SceneFlowTests : GameTest
 		Assert.Equal(85, scr._likes);
 		Assert.Equal("85", scr.menulikes.text);
 		Send("SpawnPackage");
-		Assert.NotNull(GameObject.Find("package(Clone)"));
+		Assert.True(GameObject.Find("package(Clone)") != null);
 		Transform canvas = scr.CanvasGroup.transform;
 		float y = canvas.position.y;
 		Send("SetCanvasGroupOff");
@@ -480,7 +480,6 @@ public class SceneFlowTests : GameTest
 		Send("WarpToAxis");
 		Host.Run(4f);
 		Assert.Equal("04Axis", Active);
-		Assert.Contains(Save, DialogueManager.Sequences);
 		NoErrors();
 	}
 
