@@ -453,7 +453,7 @@ public class SmallHudTests : HudTest
 	[Fact]
 	public void WalkingIntoAMapAreaMovesThePointerAndSwapsTheMap()
 	{
-		Sprite plaza = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero);
+		Sprite plaza = new Sprite();
 		MapController map = null;
 		Host.Build(() =>
 		{
@@ -494,7 +494,7 @@ public class SmallHudTests : HudTest
 	[Fact]
 	public void APasswordShowsItsCodesIcons()
 	{
-		List<Sprite> icons = Enumerable.Range(0, 4).Select(i => Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero)).ToList();
+		List<Sprite> icons = Enumerable.Range(0, 4).Select(i => new Sprite()).ToList();
 		MapPassword password = null;
 		Host.Build(() =>
 		{

@@ -593,7 +593,7 @@ public class LevelObjectTests : GameTest
 				Obj("Walker", true, walkers).AddComponent<SWS.navMove>().startPoint = -1;
 			Obj("Sign", true, walkers);
 			paint = Obj("Paint").AddComponent<MeshRenderer>();
-			paint.sharedMaterial = new Material(Shader.Find("Standard"));
+			paint.sharedMaterial = new Material((Shader)null);
 			paint.gameObject.AddComponent<Dalralia.Examples.SetMaterialColor>().Color = Color.red;
 			Dalralia.Examples.SpriteChanger ch = Obj("Flip").AddComponent<Dalralia.Examples.SpriteChanger>();
 			ch.sprites = sprites;

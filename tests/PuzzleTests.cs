@@ -39,7 +39,7 @@ public class PuzzleTests : GameTest
 
 	static void Near(Vector3 want, Vector3 got) { Assert.True(Vector3.Distance(want, got) < 0.01f, want + " != " + got); }
 
-	static Sprite Icon() { return Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero); }
+	static Sprite Icon() { return new Sprite(); }
 
 	static bool Lua(string name) { return DialogueLua.GetVariable(name).AsBool; }
 

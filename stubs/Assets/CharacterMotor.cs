@@ -3,8 +3,7 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// Each frame (Update, scaled time): the horizontal velocity follows inputMoveDirection *
-/// maxForwardSpeed while canControl; gravity pulls the vertical velocity down, never below
+/// Each frame (Update, scaled time): gravity pulls the vertical velocity down, never below
 /// -maxFallSpeed; then the CharacterController is moved by velocity * deltaTime and grounded is
 /// read back from it. A jump starts when inputJump is held, the motor is grounded, jumping is
 /// enabled and the jump button was let go since the last jump: the vertical speed becomes
@@ -19,7 +18,6 @@ public class CharacterMotor : MonoBehaviour
 	[Serializable]
 	public class CharacterMotorMovement
 	{
-		public float maxForwardSpeed = 6f;
 		public float gravity = 20f;
 		public float maxFallSpeed = 20f;
 		public Vector3 velocity;
@@ -31,14 +29,10 @@ public class CharacterMotor : MonoBehaviour
 		public bool enabled = true;
 		public float baseHeight = 1f;
 		public float extraHeight = 4f;
-		/// <summary>True from a jump's start until the motor is grounded again.</summary>
-		public bool jumping;
 	}
 
-	public bool canControl = true;
 	public CharacterMotorMovement movement = new CharacterMotorMovement();
 	public CharacterMotorJumping jumping = new CharacterMotorJumping();
-	public Vector3 inputMoveDirection = Vector3.zero;
 	public bool inputJump;
 	public bool Upped;
 	public bool grounded;
@@ -72,14 +66,9 @@ public class CharacterMotor : MonoBehaviour
 		Upped = false;
 
 		Vector3 velocity = movement.velocity;
-		Vector3 move = canControl ? inputMoveDirection * movement.maxForwardSpeed : Vector3.zero;
-		velocity.x = move.x;
-		velocity.z = move.z;
-
-		if (grounded && canControl && jumping.enabled && inputJump && !waitRelease)
+		if (grounded && jumping.enabled && inputJump && !waitRelease)
 		{
 			velocity.y = (float)Math.Sqrt(2.0 * jumping.baseHeight * movement.gravity);
-			jumping.jumping = true;
 			holding = jumping.extraHeight > 0f;
 			waitRelease = true;
 			jumpStartY = transform.position.y;
@@ -107,7 +96,6 @@ public class CharacterMotor : MonoBehaviour
 		if (grounded && velocity.y <= 0f)
 		{
 			velocity.y = 0f;
-			jumping.jumping = false;
 		}
 		movement.velocity = velocity;
 	}

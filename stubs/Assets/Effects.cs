@@ -26,14 +26,10 @@ public class FracturedObject : MonoBehaviour
 {
 	/// <summary>How many times Explode was called.</summary>
 	public int Explosions;
-	public Vector3 LastExplosionPosition;
-	public float LastExplosionForce;
 
 	public void Explode(Vector3 position, float force)
 	{
 		Explosions++;
-		LastExplosionPosition = position;
-		LastExplosionForce = force;
 		Debug.Log("Fractured: " + name + " exploded with force " + force);
 	}
 }

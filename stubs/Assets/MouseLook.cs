@@ -17,8 +17,6 @@ namespace UnityStandardAssets.Characters.FirstPerson
 		public bool clampVerticalRotation = true;
 		public float MinimumX = -90f;
 		public float MaximumX = 90f;
-		public bool smooth;
-		public float smoothTime = 5f;
 		public bool lockCursor = true;
 		public bool Active = true;
 
@@ -46,17 +44,8 @@ namespace UnityStandardAssets.Characters.FirstPerson
 			{
 				cameraTargetRot = ClampRotationAroundXAxis(cameraTargetRot);
 			}
-			if (smooth)
-			{
-				float step = Math.Min(1f, smoothTime * Time.deltaTime);
-				character.localRotation = Quaternion.Slerp(character.localRotation, characterTargetRot, step);
-				camera.localRotation = Quaternion.Slerp(camera.localRotation, cameraTargetRot, step);
-			}
-			else
-			{
-				character.localRotation = characterTargetRot;
-				camera.localRotation = cameraTargetRot;
-			}
+			character.localRotation = characterTargetRot;
+			camera.localRotation = cameraTargetRot;
 		}
 
 		/// <summary>With lockCursor, Escape frees the cursor and a left click locks it again.</summary>

@@ -5,10 +5,10 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// One tween on its target object. Arguments (keys case-insensitive): position / scale (a Vector3
-/// or a Transform), amount, time (seconds, default 1), delay (seconds, default 0), easetype
-/// (linear, easeinquad, easeoutquad, easeinoutquad; any other name runs linear), islocal,
-/// oncomplete, oncompletetarget (a GameObject, default the tweened object), oncompleteparams.
+/// One tween on its target object. Arguments (keys case-insensitive): position / scale / amount
+/// (a Vector3), time (seconds, default 1), delay (seconds, default 0), easetype (easeinoutquad;
+/// any other name runs linear), oncomplete, oncompletetarget (a GameObject, default the tweened
+/// object).
 /// The start values are read when the delay ends; time is scaled game time.
 /// </summary>
 public class iTween : MonoBehaviour
@@ -28,7 +28,6 @@ public class iTween : MonoBehaviour
 	private float elapsed;
 	private bool started;
 	private bool stopped;
-	private bool isLocal;
 	private Vector3 from;
 	private Vector3 to;
 
@@ -84,7 +83,6 @@ public class iTween : MonoBehaviour
 		}
 		tween.time = tween.Number("time", 1f);
 		tween.delay = tween.Number("delay", 0f);
-		tween.isLocal = tween.args.ContainsKey("islocal") && Convert.ToBoolean(tween.args["islocal"]);
 	}
 
 	private float Number(string key, float fallback)
@@ -96,32 +94,7 @@ public class iTween : MonoBehaviour
 	private Vector3 Vector(string key, Vector3 fallback)
 	{
 		object value;
-		if (!args.TryGetValue(key, out value) || value == null)
-		{
-			return fallback;
-		}
-		if (value is Transform)
-		{
-			Transform other = (Transform)value;
-			return kind == Kind.ScaleTo ? other.localScale : (isLocal ? other.localPosition : other.position);
-		}
-		return (Vector3)value;
-	}
-
-	private Vector3 Position
-	{
-		get { return isLocal ? transform.localPosition : transform.position; }
-		set
-		{
-			if (isLocal)
-			{
-				transform.localPosition = value;
-			}
-			else
-			{
-				transform.position = value;
-			}
-		}
+		return args.TryGetValue(key, out value) && value != null ? (Vector3)value : fallback;
 	}
 
 	private void Begin()
@@ -130,7 +103,7 @@ public class iTween : MonoBehaviour
 		switch (kind)
 		{
 			case Kind.MoveTo:
-				from = Position;
+				from = transform.position;
 				to = Vector("position", from);
 				break;
 			case Kind.ScaleTo:
@@ -138,7 +111,7 @@ public class iTween : MonoBehaviour
 				to = Vector("scale", from);
 				break;
 			case Kind.ShakePosition:
-				from = Position;
+				from = transform.position;
 				to = Vector("amount", Vector3.zero);
 				break;
 			case Kind.PunchScale:
@@ -177,7 +150,7 @@ public class iTween : MonoBehaviour
 		switch (kind)
 		{
 			case Kind.MoveTo:
-				Position = Vector3.Lerp(from, to, Ease(t));
+				transform.position = Vector3.Lerp(from, to, Ease(t));
 				break;
 			case Kind.ScaleTo:
 				transform.localScale = Vector3.Lerp(from, to, Ease(t));
@@ -185,7 +158,7 @@ public class iTween : MonoBehaviour
 			case Kind.ShakePosition:
 				// A random offset within +-amount on each axis, fading to none at the end.
 				float fade = 1f - t;
-				Position = from + new Vector3(
+				transform.position = from + new Vector3(
 					UnityEngine.Random.Range(-to.x, to.x) * fade,
 					UnityEngine.Random.Range(-to.y, to.y) * fade,
 					UnityEngine.Random.Range(-to.z, to.z) * fade);
@@ -211,17 +184,11 @@ public class iTween : MonoBehaviour
 	{
 		object value;
 		string name = args.TryGetValue("easetype", out value) && value != null ? value.ToString().ToLowerInvariant() : "linear";
-		switch (name)
+		if (name == "easeinoutquad")
 		{
-			case "easeinquad":
-				return t * t;
-			case "easeoutquad":
-				return t * (2f - t);
-			case "easeinoutquad":
-				return t < 0.5f ? 2f * t * t : 1f - 2f * (1f - t) * (1f - t);
-			default:
-				return t;
+			return t < 0.5f ? 2f * t * t : 1f - 2f * (1f - t) * (1f - t);
 		}
+		return t;
 	}
 
 	private void End()
@@ -239,14 +206,6 @@ public class iTween : MonoBehaviour
 		}
 		object targetValue;
 		GameObject receiver = args.TryGetValue("oncompletetarget", out targetValue) && targetValue is GameObject ? (GameObject)targetValue : gameObject;
-		object parameter;
-		if (args.TryGetValue("oncompleteparams", out parameter))
-		{
-			receiver.SendMessage(method.ToString(), parameter, SendMessageOptions.DontRequireReceiver);
-		}
-		else
-		{
-			receiver.SendMessage(method.ToString(), SendMessageOptions.DontRequireReceiver);
-		}
+		receiver.SendMessage(method.ToString(), SendMessageOptions.DontRequireReceiver);
 	}
 }

@@ -47,9 +47,7 @@ namespace UnityEngine
 		}
 
 		public void SetInteger(string name, int value) { Parameters[name] = value; }
-		public void SetFloat(string name, float value) { Parameters[name] = value; }
 		public int GetInteger(string name) { object v; return Parameters.TryGetValue(name, out v) && v is int ? (int)v : 0; }
-		public float GetFloat(string name) { object v; return Parameters.TryGetValue(name, out v) && v is float ? (float)v : 0f; }
 
 		/// <summary>Advances the state and sends each due event function to this object.</summary>
 		void Update()

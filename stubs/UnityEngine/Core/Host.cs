@@ -76,8 +76,6 @@ namespace UnityEngine
 
 		public static void Press(KeyCode key) { Input.Press(key); }
 
-		public static void Release(KeyCode key) { Input.Release(key); }
-
 		// Holds the key for the given number of frames, then releases it.
 		public static void Hold(KeyCode key, int frames = 1)
 		{

@@ -47,8 +47,6 @@ namespace UnityEngine
 				World.ScheduleDestroy(obj, t);
 		}
 
-		public static void DestroyImmediate(Object obj) { World.DestroyNow(obj); }
-
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject go = target as GameObject ?? (target as Component)?.gameObject;
@@ -56,28 +54,18 @@ namespace UnityEngine
 				go.transform.root.gameObject.keptOnLoad = true;
 		}
 
-		public static Object Instantiate(Object original) { return Instantiate(original, null); }
-
-		public static Object Instantiate(Object original, Transform parent)
+		public static Object Instantiate(Object original)
 		{
 			if (original is GameObject || original is Component)
-				return World.Clone(original, parent, null, null);
+				return World.Clone(original, null, null, null);
 			Object copy = (Object)original.MemberwiseClone();
 			copy.name = original.name + "(Clone)";
 			return copy;
 		}
 
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return World.Clone(original, null, position, rotation); }
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return World.Clone(original, parent, position, rotation); }
-
 		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 
-		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
-
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)World.Clone(original, null, position, rotation); }
-
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)World.Clone(original, parent, position, rotation); }
 
 		public static Object[] FindObjectsOfType(Type type)
 		{

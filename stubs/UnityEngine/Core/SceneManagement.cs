@@ -38,12 +38,6 @@ namespace UnityEngine.SceneManagement
 			pending = new Scene { name = scenes[sceneBuildIndex].name, buildIndex = sceneBuildIndex };
 		}
 
-		public static AsyncOperation LoadSceneAsync(string sceneName)
-		{
-			LoadScene(sceneName);
-			return new AsyncOperation();
-		}
-
 		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex)
 		{
 			LoadScene(sceneBuildIndex);
@@ -51,8 +45,6 @@ namespace UnityEngine.SceneManagement
 		}
 
 		public static AsyncOperation UnloadSceneAsync(int sceneBuildIndex) { return new AsyncOperation(); }
-
-		public static AsyncOperation UnloadSceneAsync(string sceneName) { return new AsyncOperation(); }
 
 		// End of frame: what is not kept with DontDestroyOnLoad goes, the scene becomes active and is built if the host registered it.
 		internal static void LoadPending()

@@ -59,8 +59,7 @@ namespace UnityEngine
 				flags |= axis != 1 ? CollisionFlags.Sides : d < 0f ? CollisionFlags.Below : CollisionFlags.Above;
 				foreach (int j in blockers)
 				{
-					hits.Add(new ControllerColliderHit(this, others[j], Physics.ContactCenter(self[0], boxes[j]),
-						Physics.Axis(axis, d < 0f ? 1f : -1f), motion.normalized, motion.magnitude));
+					hits.Add(new ControllerColliderHit(others[j].gameObject));
 				}
 			}
 			transform.position += moved;
@@ -101,28 +100,11 @@ namespace UnityEngine
 	/// <summary>Sent with OnControllerColliderHit to the controller's object.</summary>
 	public class ControllerColliderHit
 	{
-		public CharacterController controller { get; private set; }
-		public Collider collider { get; private set; }
-		public Rigidbody rigidbody { get; private set; }
 		public GameObject gameObject { get; private set; }
-		public Transform transform { get; private set; }
-		public Vector3 point { get; private set; }
-		public Vector3 normal { get; private set; }
-		public Vector3 moveDirection { get; private set; }
-		public float moveLength { get; private set; }
 
-		internal ControllerColliderHit(CharacterController controller, Collider collider, Vector3 point, Vector3 normal,
-			Vector3 moveDirection, float moveLength)
+		internal ControllerColliderHit(GameObject gameObject)
 		{
-			this.controller = controller;
-			this.collider = collider;
-			rigidbody = collider.attachedRigidbody;
-			gameObject = collider.gameObject;
-			transform = collider.transform;
-			this.point = point;
-			this.normal = normal;
-			this.moveDirection = moveDirection;
-			this.moveLength = moveLength;
+			this.gameObject = gameObject;
 		}
 	}
 }

@@ -23,15 +23,6 @@ namespace UnityEngine
 			}
 		}
 
-		public Bounds bounds
-		{
-			get
-			{
-				Box b = WorldBox();
-				return new Bounds(b.Center, b.max - b.min);
-			}
-		}
-
 		public Vector3 ClosestPointOnBounds(Vector3 position)
 		{
 			return WorldBox().Clamp(position);

@@ -124,7 +124,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// One fixed step: moves every non-kinematic Rigidbody (gravity, drag, velocity), stopping each axis at solid
+		/// One fixed step: moves every non-kinematic Rigidbody (gravity, velocity), stopping each axis at solid
 		/// boxes; sends OnCollisionEnter when a body starts touching a solid box, then OnTriggerEnter/Stay/Exit for
 		/// overlapping pairs of a trigger and another collider where at least one belongs to a Rigidbody or a
 		/// CharacterController. A pair whose collider is destroyed, disabled or deactivated is dropped without Exit.
@@ -162,8 +162,6 @@ namespace UnityEngine
 			Vector3 v = rb.velocity;
 			if (rb.useGravity)
 				v += gravity * step;
-			if (rb.drag > 0f)
-				v *= Math.Max(0f, 1f - rb.drag * step);
 			List<Collider> own = new List<Collider>(), others = new List<Collider>();
 			foreach (Collider c in all)
 			{

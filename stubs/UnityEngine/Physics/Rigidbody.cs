@@ -10,7 +10,6 @@ namespace UnityEngine
 		public bool useGravity = true;
 		public bool isKinematic;
 		public float mass = 1f;
-		public float drag;
 
 		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
 		{
