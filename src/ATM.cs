@@ -14,19 +14,13 @@ public class ATM : MonoBehaviour
 	public int ATMnumber;
 	public Text Count;
 
-	/// <summary>
-	/// An empty machine gives nothing and raises nothing.
-	/// </summary>
 	public void PunchIt()
 	{
-		if (this.Likes > 0)
+		this.Likes--;
+		this.UpdateCount();
+		if (this.OnSwipedWithAFuckingCreditCard != null)
 		{
-			this.Likes--;
-			this.UpdateCount();
-			if (this.OnSwipedWithAFuckingCreditCard != null)
-			{
-				this.OnSwipedWithAFuckingCreditCard(this);
-			}
+			this.OnSwipedWithAFuckingCreditCard(this);
 		}
 	}
 

@@ -38,17 +38,14 @@ public class CampointController : MonoBehaviour
 		if (cam != null)
 		{
 			Campoint[] all = FindObjectsOfType(typeof(Campoint)) as Campoint[];
-			if (all != null)
+			for (int i = 0; i < all.Length; i++)
 			{
-				for (int i = 0; i < all.Length; i++)
+				if (!all[i].Taken)
 				{
-					if (all[i] != null && !all[i].Taken)
+					Vector3 direction = all[i].transform.position - cam.transform.position;
+					if (Vector3.Dot(cam.transform.forward, direction) > 0f && direction.magnitude <= this.Range)
 					{
-						Vector3 direction = all[i].transform.position - cam.transform.position;
-						if (Vector3.Dot(cam.transform.forward, direction) > 0f && direction.magnitude <= this.Range)
-						{
-							this._in_view.Add(all[i]);
-						}
+						this._in_view.Add(all[i]);
 					}
 				}
 			}

@@ -12,10 +12,7 @@ public class MemorandumPiece : MonoBehaviour
 
 	public void Clicked()
 	{
-		if (!string.IsNullOrEmpty(this.Variable))
-		{
-			DialogueLua.SetVariable(this.Variable, true);
-		}
+		DialogueLua.SetVariable(this.Variable, true);
 		DialogueManager.ShowAlert(this.Alert);
 		this.gameObject.SetActive(false);
 	}

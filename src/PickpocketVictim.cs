@@ -12,17 +12,8 @@ public class PickpocketVictim : MonoBehaviour
 	{
 		if (!this._robbed)
 		{
-			GameObject scr = GameObject.Find("ScreenController");
-			Glory glory = scr.GetComponent<Glory>();
-			if (glory == null && scr.GetComponent<ScreenDomoParadisso>() != null)
-			{
-				glory = scr.GetComponent<ScreenDomoParadisso>().Geocity;
-			}
-			if (glory != null)
-			{
-				this._robbed = true;
-				glory.AddPickpocket();
-			}
+			this._robbed = true;
+			GameObject.Find("ScreenController").GetComponent<Glory>().AddPickpocket();
 		}
 	}
 }

@@ -9,9 +9,6 @@ public class PlayOnInteract : MonoBehaviour
 
 	public void Liked()
 	{
-		if (!string.IsNullOrEmpty(this.wwiseevent))
-		{
-			AkSoundEngine.PostEvent(this.wwiseevent, this.gameObject);
-		}
+		AkSoundEngine.PostEvent(this.wwiseevent, this.gameObject);
 	}
 }

@@ -30,15 +30,12 @@ public class Prop : MonoBehaviour
 	/// </summary>
 	public void Purchase()
 	{
-		if (this.CanPurchase)
+		this.CanPurchase = false;
+		if (this.OnPurchase != null)
 		{
-			this.CanPurchase = false;
-			if (this.OnPurchase != null)
-			{
-				this.OnPurchase(this);
-			}
-			Destroy(this.gameObject);
+			this.OnPurchase(this);
 		}
+		Destroy(this.gameObject);
 	}
 
 	/// <summary>
@@ -46,12 +43,9 @@ public class Prop : MonoBehaviour
 	/// </summary>
 	public void Slice()
 	{
-		if (this.CanSlice)
-		{
-			this.CanSlice = false;
-			this.CanPurchase = false;
-			Destroy(this.gameObject);
-		}
+		this.CanSlice = false;
+		this.CanPurchase = false;
+		Destroy(this.gameObject);
 	}
 
 	/// <summary>
@@ -60,13 +54,10 @@ public class Prop : MonoBehaviour
 	/// </summary>
 	public void Vandalize()
 	{
-		if (this.Vandalizable)
-		{
-			this.Vandalizable = false;
-			this.CanPurchase = false;
-			GameObject burst = Instantiate(Resources.Load("Chest Explosion", typeof(GameObject))) as GameObject;
-			burst.transform.position = this.transform.position;
-		}
+		this.Vandalizable = false;
+		this.CanPurchase = false;
+		GameObject burst = Instantiate(Resources.Load("Chest Explosion", typeof(GameObject))) as GameObject;
+		burst.transform.position = this.transform.position;
 	}
 
 	/// <summary>
