@@ -81,7 +81,8 @@ public class BrokenRealitySaveGame : MonoBehaviour
             GameObject illu1=GameObject.Find("[PREFAB]Illuminati1");
             GameObject illu2=GameObject.Find("[PREFAB]Illuminati2");
             // GameObject.Find only returns active objects, so all three must be gone or inactive.
-            if(illu0==null && illu1==null && illu2==null)   //If we have Found and eliminated all the illus
+            // The level flag marks the glitch as counted, so a later save adds no more.
+            if(illu0==null && illu1==null && illu2==null && !EzPrefs.Load(false, illusvar))   //If we have Found and eliminated all the illus
             {                                                    //Add the next one
               bool illus=true;
               EzPrefs.Save(illus, illusvar);

@@ -106,6 +106,8 @@ public class SaveTests : GameTest
 		SaveSequence();
 		Assert.Equal(1, PlayerPrefs.GetInt("illusdomo"));
 		Assert.Equal(1, PlayerPrefs.GetInt("illuminatis"));
+		SaveSequence(); // the glitch's triangle counts once
+		Assert.Equal(1, PlayerPrefs.GetInt("illuminatis"));
 		NoErrors();
 	}
 
