@@ -23,6 +23,9 @@ public class CutToCamAndBack : MonoBehaviour
 
     GameObject koka;
 
+    // Kept across reruns, so a run that replaces one stopped mid-cut still gives the UI camera back.
+    private bool uicam;
+
     private void Start()
     {
         // A Reticle object must exist when Start runs, or the cut fails.
@@ -54,8 +57,6 @@ public class CutToCamAndBack : MonoBehaviour
 
     IEnumerator Cut()
     {
-        bool uicam = false;
-
         // Reticle, hand camera and player input go off before the cutscene camera comes on.
         koka.SetActive(false);
         GameObject.Find("HandCam").GetComponent<Camera>().enabled = false;
@@ -71,7 +72,7 @@ public class CutToCamAndBack : MonoBehaviour
             OnStart(this);
         }
 
-        // The UI camera is restored only if this run was the one that hid it.
+        // The UI camera is restored only if this run, or the one it replaced, hid it.
         if(UICamera != null)
         {
             if(UICamera.activeSelf == true)
@@ -88,6 +89,7 @@ public class CutToCamAndBack : MonoBehaviour
         {
             if (uicam)
             {
+                uicam = false;
                 UICamera.SetActive(true);
                 GameObject.Find("2DUI").GetComponent<JallaviaUI>().ShowDock();
             }

@@ -20,19 +20,27 @@ public class CutToCamSeries : MonoBehaviour
 
     GameObject koka;
 
+    // Kept across reruns, so a run that replaces one stopped mid-series still gives the UI camera back.
+    private bool uicam;
+
     private void Start()
     {
         koka = GameObject.Find("Reticle").gameObject;
     }
 
     /// <summary>
-    /// There is no play-once guard; each call stops the running series and starts over.
+    /// There is no play-once guard; each call stops the running series, switches its cameras off
+    /// and starts over.
     /// </summary>
     public void PlayCamSeries()
     {
         if (_cor_cut != null)
         {
             StopCoroutine(_cor_cut);
+            foreach (Camera cam in CutsceneCams)
+            {
+                cam.enabled = false;
+            }
         }
         _cor_cut = StartCoroutine(Cut());
     }
@@ -43,8 +51,6 @@ public class CutToCamSeries : MonoBehaviour
     /// </summary>
     IEnumerator Cut()
     {
-        bool uicam = false;
-
         koka.SetActive(false);
         GameObject.Find("HandCam").GetComponent<Camera>().enabled = false;
         Player.GetComponent<EdgeLord>().ActiveMovement = false;
@@ -88,11 +94,12 @@ public class CutToCamSeries : MonoBehaviour
             }
         }
         
-        // The UI camera comes back only if this run hid it.
+        // The UI camera comes back only if this run, or the one it replaced, hid it.
         if (UICamera != null)
         {
             if (uicam)
             {
+                uicam = false;
                 UICamera.SetActive(true);
             }
         }

@@ -173,7 +173,7 @@ public class OBRAZOPlayAudio : MonoBehaviour
      /// ambience with no music under it.
      /// </summary>
      public void DMTMXDomoHighPlace(){
-        AkSoundEngine.PostEvent("stop_mx_domo_killmusic", this.gameObject );
+        AkSoundEngine.PostEvent("stop_sx_domo_killmusic", this.gameObject );
 	   AkSoundEngine.PostEvent("play_sx_domoparadisso_amb_mountain", this.gameObject );	
 
      }

@@ -132,6 +132,40 @@ public class LevelObjectTests : GameTest
 	}
 
 	[Fact]
+	public void CutAndSeriesPlayedAgainMidwayStillGiveTheCamerasBack()
+	{
+		CutToCamAndBack cut = null;
+		CutToCamSeries series = null;
+		GameObject ui = null;
+		Level("1", () =>
+		{
+			cut = Obj("Cut").AddComponent<CutToCamAndBack>();
+			cut.Player = DomoLevel.Player.gameObject;
+			cut.CutsceneCam = Cam("CutCam");
+			cut.UICamera = ui = Obj("UICamera");
+			cut.Seconds = 2f;
+			series = Obj("Series").AddComponent<CutToCamSeries>();
+			series.Player = DomoLevel.Player.gameObject;
+			series.CutsceneCams = new List<Camera> { Cam("C0"), Cam("C1") };
+			series.UICamera = ui;
+			series.Seconds = 1f;
+		});
+		cut.PlayCamSequence();
+		Host.Run(1f);
+		cut.PlayCamSequence();
+		Host.Run(2.1f);
+		Assert.True(ui.activeSelf && !cut.CutsceneCam.enabled);
+		series.PlayCamSeries();
+		Host.Run(1.5f); // on the second camera
+		series.PlayCamSeries();
+		Host.Step();
+		Assert.True(series.CutsceneCams[0].enabled && !series.CutsceneCams[1].enabled);
+		Host.Run(2.1f);
+		Assert.True(ui.activeSelf && series.CutsceneCams.All(c => !c.enabled));
+		NoErrors();
+	}
+
+	[Fact]
 	public void ExtendableBridgeStretchesOnceAndElevatorLiftsThePlayer()
 	{
 		GameObject bridge = null, top = null;
@@ -663,9 +697,9 @@ public class LevelObjectTests : GameTest
 		Host.Run(0.2f);
 		Assert.True(On(gum));
 		AkSoundEngine.Posted.Clear();
-		Say("SendMessage(DMTMXDomoWaves, ,OBRAZOAudio); SendMessage(OBRAZOStopStory1, ,OBRAZOAudio)");
+		Say("SendMessage(DMTMXDomoWaves, ,OBRAZOAudio); SendMessage(OBRAZOStopStory1, ,OBRAZOAudio); SendMessage(DMTMXDomoHighPlace, ,OBRAZOAudio)");
 		Assert.Equal(new[] { "stop_sx_domoparadisso_amb_entrancetunnel", "play_sx_domoparadisso_amb_waves", "stop_sx_domoparadisso_amb_dogestory",
-			"stop_mx_domo_dogestory" }, AkSoundEngine.Posted);
+			"stop_mx_domo_dogestory", "stop_sx_domo_killmusic", "play_sx_domoparadisso_amb_mountain" }, AkSoundEngine.Posted);
 		NoErrors();
 	}
 }
