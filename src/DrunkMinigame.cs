@@ -25,6 +25,8 @@ public class DrunkMinigame : MonoBehaviour {
     private int _offset_Time;
 
     private void HandleDrunkSatisfied(DrunkPerson sender) {
+        // Each patron counts once: a second right drink for the same patron is not listened to.
+        sender.OnWin -= HandleDrunkSatisfied;
         this._counter++;
         AkSoundEngine.PostEvent("play_sx_cruise_fooddelivered", gameObject);
         // Success comes once the number of satisfied patrons reaches the number registered in
@@ -107,13 +109,13 @@ public class DrunkMinigame : MonoBehaviour {
     }
 
     /// <summary>
-    /// Each step waits 0.01 s of game time but adds 0.012 to the elapsed count, so the countdown
-    /// shown runs faster than real seconds.
+    /// Each step waits one frame and adds that frame's game time to the elapsed count, so the
+    /// countdown shown runs in seconds at any frame rate.
     /// </summary>
     private IEnumerator GameTimer() {
-        yield return new WaitForSeconds(0.01f);
+        yield return null;
         _second_offset += 0.01f;
-        this._elapsed_time += 0.012f;
+        this._elapsed_time += Time.deltaTime;
         // The remaining time is shown with two decimals, for example Timer 30 minus 12.5 displays
         // "17.50".
         Text.text = (this.Timer - _elapsed_time).ToString("F2");

@@ -107,6 +107,7 @@ public class OBRAZODoor : MonoBehaviour, IOnActivate
 
            
             _onanim = true;
+            _open = true;
 
             // Stopping first keeps a half-finished close tween from fighting the new move.
             iTween.Stop(this.gameObject);

@@ -1,7 +1,9 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+#if UNITY_EDITOR
 using UnityEditor;
+#endif
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
@@ -177,7 +179,11 @@ public class Store : MonoBehaviour
 		{
 			base.StopCoroutine(this._cor_timer);
 		}
-		this._cor_timer = base.StartCoroutine(this.PurchaseTimer(this.TheTime));
+		// A combo that HandleTime cashed out (the cruise shop's win) starts no new timer.
+		if (this.Combo != -1)
+		{
+			this._cor_timer = base.StartCoroutine(this.PurchaseTimer(this.TheTime));
+		}
 	}
 
 	private void HandleTime()
@@ -403,7 +409,8 @@ public class Store : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Subscribes to every Prop once, and the list may shrink later without unsubscribing.
+	/// Subscribes to every Prop once, even when called again for the same items, and the list may
+	/// shrink later without unsubscribing.
 	/// </summary>
 	private void UpdateList()
 	{
@@ -411,6 +418,7 @@ public class Store : MonoBehaviour
 		{
 			if (gameObject.GetComponent<Prop>() != null)
 			{
+                gameObject.transform.GetComponent<Prop>().OnPurchase -= new Prop.HandlerProp(this.HandlePurchase);
                 gameObject.transform.GetComponent<Prop>().OnPurchase += new Prop.HandlerProp(this.HandlePurchase);
 			}
 		}

@@ -193,8 +193,12 @@ public class PuzzleTests : GameTest
 		Host.Step(10);
 		Assert.True(bar.Text.gameObject.activeSelf);
 		Assert.Equal(Color.yellow, bar.Text.color);
-		Assert.Equal((12f - 10 * 0.012f).ToString("F2"), bar.Text.text);
-		foreach (DrunkPerson p in bar.Drunks.ToList())
+		Assert.Equal((12f - 10 / 60f).ToString("F2"), bar.Text.text);
+		// A patron served twice counts once.
+		for (int i = 0; i < 3; i++)
+			Serve(bar.Drunks[0], bar.Drunks[0].WishID);
+		Assert.DoesNotContain("IMPRESSIVE", DialogueManager.Alerts);
+		foreach (DrunkPerson p in bar.Drunks.Skip(1).ToList())
 		{
 			GameObject drink = Serve(p, p.WishID);
 			Assert.True(drink == null);
@@ -207,7 +211,7 @@ public class PuzzleTests : GameTest
 		// The next round gets 3 s more.
 		bar.PrepareGame();
 		Host.Step();
-		Assert.Equal((15f - 0.012f).ToString("F2"), bar.Text.text);
+		Assert.Equal((15f - 1 / 60f).ToString("F2"), bar.Text.text);
 		NoErrors();
 	}
 
@@ -221,14 +225,14 @@ public class PuzzleTests : GameTest
 		Assert.False(Lua("captaingame"));
 		Assert.True(wrong != null);
 		Assert.Empty(bar.Drunks);
-		// A round left to run out turns red past 10 counted seconds and fails at the timer.
+		// A round left to run out turns red past 10 seconds and fails at the timer.
 		UnityEngine.Object.Destroy(wrong);
 		Host.Step();
 		bar.PrepareGame();
-		Host.Step(850);
+		Host.Run(11.5f);
 		Assert.Equal(Color.red, bar.Text.color);
 		Assert.True(Lua("captaingame"));
-		Host.Step(160);
+		Host.Run(0.6f);
 		Assert.Equal(new[] { "TRY AGAIN!", "TRY AGAIN!" }, DialogueManager.Alerts);
 		Assert.False(Lua("captaingame") || Lua("captainimpressed"));
 		NoErrors();
@@ -466,6 +470,7 @@ public class PuzzleTests : GameTest
 			scr.Stores.Add(store);
 		});
 		Func<bool, Prop> pick = same => props.First(p => p != null && p.CanPurchase && (p.PurchaseName == store.Objective.Son.GetComponent<Prop>().PurchaseName) == same);
+		store.StartTheShite(); // listens to the same items once
 		props[0].Purchase();
 		Assert.Equal(0, store.Combo);
 		Assert.True(store.Frame.activeSelf && store.Objective.Son != null);
@@ -600,7 +605,7 @@ public class PuzzleTests : GameTest
 	public void OBRAZODoor_TogglesReturnsInformsAndSinksOnce()
 	{
 		OBRAZOSwitch sw = null;
-		OBRAZODoor door = null, ret = null;
+		OBRAZODoor door = null, ret = null, slider = null;
 		Host.Build(() =>
 		{
 			door = Door("Door", 0f);
@@ -611,7 +616,15 @@ public class PuzzleTests : GameTest
 			ret = Door("Return", 10f);
 			ret.isReturn = true;
 			ret.InformSequencer = true;
+			slider = Door("Slider", 20f);
 		});
+		// A door that is not isDoor toggles on each activation.
+		slider.OnActive();
+		Host.Run(0.6f);
+		Near(new Vector3(20f, 1f, 50f), slider.transform.position);
+		slider.OnActive();
+		Host.Run(0.6f);
+		Near(new Vector3(20f, 0f, 50f), slider.transform.position);
 		sw.OnActive();
 		Host.Run(0.6f);
 		Near(new Vector3(0f, 1f, 50f), door.transform.position);
