@@ -52,27 +52,13 @@ public class Control : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Key-down checks in FixedUpdate can miss presses on frames where no physics step runs.
+	/// Held movement is read here; key-down checks are read in Update, as FixedUpdate would miss
+	/// presses on frames where no physics step runs.
 	/// </summary>
 	private void FixedUpdate()
 	{
 		if (this._active && !this.issplash)
 		{
-	        if (Input.GetKeyDown(KeyCode.Alpha1))
-				this.EdgeLord.EquipTool(0, false);
-            if (Input.GetKeyDown(KeyCode.Alpha2))
-				this.EdgeLord.EquipTool(1, false);
-            if (Input.GetKeyDown(KeyCode.Alpha3))
-				this.EdgeLord.EquipTool(2, false);
-            if (Input.GetKeyDown(KeyCode.Alpha4))
-				this.EdgeLord.EquipTool(3, false);
-            if (Input.GetKeyDown(KeyCode.Alpha5))
-				this.EdgeLord.EquipTool(4, false);
-			if (Input.GetKeyDown(KeyCode.Alpha6))
-				this.EdgeLord.EquipTool(5, false);
-
-
-
 			if (Input.GetButton("OBRAZOForward"))
 			{
 				this.EdgeLord.MovePlayer(0);
@@ -114,6 +100,18 @@ public class Control : MonoBehaviour
 	{
 		if (this._active && !this.issplash)
 		{
+	        if (Input.GetKeyDown(KeyCode.Alpha1))
+				this.EdgeLord.EquipTool(0, false);
+            if (Input.GetKeyDown(KeyCode.Alpha2))
+				this.EdgeLord.EquipTool(1, false);
+            if (Input.GetKeyDown(KeyCode.Alpha3))
+				this.EdgeLord.EquipTool(2, false);
+            if (Input.GetKeyDown(KeyCode.Alpha4))
+				this.EdgeLord.EquipTool(3, false);
+            if (Input.GetKeyDown(KeyCode.Alpha5))
+				this.EdgeLord.EquipTool(4, false);
+			if (Input.GetKeyDown(KeyCode.Alpha6))
+				this.EdgeLord.EquipTool(5, false);
 			if (Input.GetButtonDown("OBRAZOYes"))
 			{
 			}

@@ -186,7 +186,6 @@ public class ScreenAtlantis : MonoBehaviour, IScrController {
 
 			Purchases.OnOld += PurchasesOnOld;
 
-			// Store cash-out handlers are added here, but OnDestroy does not remove them.
 			foreach (Store S in Stores) {
 				S.OnCashOut += S_OnCashOut;
 			}
@@ -308,14 +307,12 @@ public class ScreenAtlantis : MonoBehaviour, IScrController {
         jallaviaUI.UpdateDockIcon(sender.EquipmentID);
     }
 
-    /// <summary>
-    /// OnPickTitler and OnChest are not removed here.
-    /// </summary>
     void OnDestroy()
     {
         if (Player != null)
         {
             Player.OnPickLike -= HandlePlayerOnPickLike;
+            Player.OnPickTitler -= HandlePlayerOnPickTitler;
             Player.OnStartTalking -= HandlePlayerOnStartTalking;
             Player.OnFinishTalking -= HandlePlayerOnFinishTalking;
 
@@ -327,6 +324,7 @@ public class ScreenAtlantis : MonoBehaviour, IScrController {
             Player.OnHolst -= HandlePlayerOnHolst;
             Player.OnGotWeapon -= HandlePlayerOnGotWeapon;
 
+			Player.OnChest -= PlayerOnChest;
 			Player.OnLikedMash -= PlayerOnLikedMash;
 			Player.OnPurchase -= PlayerOnPurchase;
 
@@ -342,6 +340,14 @@ public class ScreenAtlantis : MonoBehaviour, IScrController {
 			Counter.OnDone -= HandleNPCOnDone;
 
 			Purchases.OnOld -= PurchasesOnOld;
+
+			foreach (Store S in Stores) {
+				S.OnCashOut -= S_OnCashOut;
+			}
+		}
+		for (int i = 0; i < _ATM.Count; i++)
+		{
+			_ATM[i].OnSwipedWithAFuckingCreditCard -= HandleOnSwipedATM;
 		}
     }
 

@@ -420,8 +420,11 @@ public class ScreenDomoParadisso : MonoBehaviour, IScrController {
 		    
 
 			// Rotation and axis position are applied again after further delays so they win over
-			// other startup code that moves the player.
-			Player.DMTroncoRotateXd(rotationpoints[pos]);
+			// other startup code that moves the player; a level with no rotation points keeps its own.
+			if (rotationpoints.Count > 0)
+			{
+				Player.DMTroncoRotateXd(rotationpoints[pos]);
+			}
 		    
 			//Secondary coroutines make the positioning stronger
 		    if (isAxis)
@@ -757,14 +760,11 @@ public class ScreenDomoParadisso : MonoBehaviour, IScrController {
 			CampointCtrl.gameObject.SetActive(false);
         }
     }
-    /// <summary>
-    /// OnIlluminati, OnPickTitler, OnChest, OnBook and the store OnCashOut handlers are not removed
-    /// here.
-    /// </summary>
     private void OnDestroy() {
         if (Player != null) {
-            
+	        Player.OnIlluminati -= OnIllu;
             Player.OnPickLike -= HandlePlayerOnPickLike;
+            Player.OnPickTitler -= HandlePlayerOnPickTitler;
             Player.OnStartTalking -= HandlePlayerOnStartTalking;
             Player.OnFinishTalking -= HandlePlayerOnFinishTalking;
             
@@ -774,9 +774,11 @@ public class ScreenDomoParadisso : MonoBehaviour, IScrController {
             Player.OnChangeEquipment -= HandleOnChangeEquipment;
             Player.OnHolst -= HandlePlayerOnHolst;
             Player.OnGotWeapon -= HandlePlayerOnGotWeapon;
+            Player.OnChest -= PlayerOnChest;
             Player.OnLikedMash -= PlayerOnLikedMash;
             Player.OnPurchase -= PlayerOnPurchase;
             Player.OnEndedScene -= PlayerOnEndedScene;
+            Player.OnBook -= OnBook;
 
             _fader.OnFinishedFadeIn -= HandleOnFinishedFadeIn;
 
@@ -789,6 +791,13 @@ public class ScreenDomoParadisso : MonoBehaviour, IScrController {
             Counter.OnDone -= HandleNPCOnDone;
 
             Purchases.OnOld -= PurchasesOnOld;
+
+            foreach (Store s in Stores) {
+                s.OnCashOut -= S_OnCashOut;
+            }
+        }
+        for (int i = 0; i < _ATM.Count; i++) {
+            _ATM[i].OnSwipedWithAFuckingCreditCard -= HandleOnSwipedATM;
         }
     }
 

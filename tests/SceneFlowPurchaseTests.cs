@@ -31,7 +31,7 @@ public class SceneFlowPurchaseTests : GameTest
 	// Equips and draws the tool at key (a Use draws it when the key did not); Use then swings, raises or shoots it.
 	static void Ready(KeyCode key)
 	{
-		ToolKey(key);
+		Tap(key);
 		if (!DomoLevel.Player.isDrawing)
 			Tap(KeyCode.Mouse0);
 		Host.Run(1.5f);

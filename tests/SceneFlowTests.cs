@@ -227,13 +227,6 @@ public class SceneFlowTests : GameTest
 		Host.Step();
 	}
 
-	// Tool keys are read in FixedUpdate and a frame without a physics step misses the press: pressed again then.
-	internal static void ToolKey(KeyCode key)
-	{
-		for (int i = 0; i < 2 && DomoLevel.Player.EquipmentID != key - KeyCode.Alpha1; i++)
-			Tap(key);
-	}
-
 	static float FadeAlpha { get { return Host.GuiLabels.Where(l => l.StartsWith("[texture")).Max(l => float.Parse(l.Substring(l.Length - 5, 4), System.Globalization.CultureInfo.InvariantCulture)); } }
 
 	static Vector3 Moved(Action act, int frames = 5)
@@ -258,8 +251,12 @@ public class SceneFlowTests : GameTest
 	{
 		LoadArmed();
 		EdgeLord p = DomoLevel.Player;
-		ToolKey(KeyCode.Alpha3);
-		Assert.Equal(2, p.EquipmentID);
+		// Six frames in a row, one of them without a physics step: each press picks its tool.
+		foreach (KeyCode key in new[] { KeyCode.Alpha6, KeyCode.Alpha5, KeyCode.Alpha4, KeyCode.Alpha2, KeyCode.Alpha1, KeyCode.Alpha3 })
+		{
+			Tap(key);
+			Assert.Equal(key - KeyCode.Alpha1, p.EquipmentID);
+		}
 		Tap(KeyCode.Q);
 		Assert.True(p.isDrawing);
 		Tap(KeyCode.Q);
@@ -402,6 +399,18 @@ public class SceneFlowTests : GameTest
 		NoErrors();
 	}
 
+	[Fact]
+	public void LevelController_WithNoSaveOrRotationPointsStillRecordsTheAxisOrigin()
+	{
+		LoadDomo(() =>
+		{
+			DomoLevel.ScreenController.savepoints.Clear();
+			DomoLevel.ScreenController.rotationpoints.Clear();
+		});
+		Assert.Equal(2, Object.FindObjectOfType<SavePointManagerAHuevoCarnal>().enteredaxisfrom);
+		NoErrors();
+	}
+
 	static Vector2 Ground { get { Vector3 p = DomoLevel.Player.transform.position; return new Vector2(p.x, p.z); } }
 
 	[Fact]
@@ -509,7 +518,7 @@ public class SceneFlowTests : GameTest
 		Tap(KeyCode.Tab);
 		Assert.False(pause.activeSelf);
 		Send("BtnPressed", "2DUI");
-		ToolKey(KeyCode.Alpha5);
+		Tap(KeyCode.Alpha5);
 		Assert.True(DomoLevel.Player.isDrawing);
 		Tap(KeyCode.Mouse0);
 		Host.Run(1f);
