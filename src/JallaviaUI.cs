@@ -187,14 +187,13 @@ public class JallaviaUI : MonoBehaviour
 		    Prog.Slide.value = locallikes;
 		    Prog.Slide.maxValue = Requirements[0];
 		    Prog.Count.text = locallikes + "/" + Requirements[0];
-		    TextDebt.text = debtmoney.ToString();
+		    TextDebt.text = (-debtmoney).ToString();
 	    }
 
 	    for(int i = 0; i < BadgesLocal.Count; i++)
 	    {
-		    // Strict greater-than here, unlike UpdateCredential: a count exactly on a threshold
-		    // does not light that badge on load.
-		    if(locallikes > Requirements[i])
+		    // As in UpdateCredential, a count exactly on a threshold lights that badge on load.
+		    if(locallikes >= Requirements[i])
 		    {
 			    BadgesLocal[i].gameObject.SetActive(true);
 			    Prog.Slide.value = locallikes;
@@ -209,6 +208,8 @@ public class JallaviaUI : MonoBehaviour
 			    Prog.Title.text = Titles[i];
 		    }
 	    }
+	    // Set again once the range is final, as the range changes clamp the value.
+	    Prog.Slide.value = locallikes;
     }
 
     /// <summary>
@@ -402,9 +403,8 @@ public class JallaviaUI : MonoBehaviour
 		TA.text = injectedlikes.ToString();
 		TB.text = injectedlikes.ToString();
 
-		// Only tweens on this object are stopped; a return tween already running on Likes keeps
-		// going.
-		iTween.Stop(this.gameObject);
+		// A slide-in or delayed return still running on Likes is stopped before the new one.
+		iTween.Stop(Likes);
 		
 		var hash = new Hashtable();
 	    hash.Add("position",new Vector3(PosB.transform.position.x,PosB.transform.position.y,PosB.transform.position.z));

@@ -52,10 +52,12 @@ public class Titles : MonoBehaviour
 
             alpha += fadeDir * fadeSpeed * Time.deltaTime;
             Title.color = c;
-            // Fading ends once alpha reaches zero, and the text is made fully transparent.
+            // Fading ends once alpha reaches zero, and the text is made fully transparent; alpha
+            // starts again from zero, so the next title fades in from the first frame.
             if (alpha <= 0)
             {
                 _fading = false;
+                alpha = 0;
 
                 c = new Color(0, 0, 0, 0);
                 Title.color = c;

@@ -105,13 +105,14 @@ public class CredentialHudTests : HudTest
 	[Fact]
 	public void SavedLikesLightTheBadgesPassedOnLoad()
 	{
-		PlayerPrefs.SetInt("count_likes", 25);
+		PlayerPrefs.SetInt("count_likes", 30);
 		Level(run: false);
 		JallaviaProgress prog = UI.Prog;
-		Assert.True(UI.BadgesLocal[0].gameObject.activeSelf);
-		Assert.False(UI.BadgesLocal[1].gameObject.activeSelf);
-		Assert.Equal("Liker", prog.Title.text);
-		Assert.Equal("25/25", prog.Count.text);
+		Assert.True(UI.BadgesLocal[1].gameObject.activeSelf);
+		Assert.False(UI.BadgesLocal[2].gameObject.activeSelf);
+		Assert.Equal("Follower", prog.Title.text);
+		Assert.Equal("30/50", prog.Count.text);
+		Assert.Equal(new[] { 25f, 50f, 30f }, new[] { prog.Slide.minValue, prog.Slide.maxValue, prog.Slide.value });
 		Assert.Empty(DialogueManager.Alerts);
 		NoErrors();
 	}
@@ -371,6 +372,11 @@ public class FadeHudTests : HudTest
 		Assert.True(text.color.a > 0.4f && text.color.a < 0.6f);
 		Host.Run(1.2f);
 		Assert.Equal(0f, text.color.a);
+		// A slower title after a faded one still fades in.
+		UI.ShowTitle("SLOW", 1f, 0.05f);
+		Host.Run(0.5f);
+		Assert.True(text.color.a > 0f);
+		Host.Run(1.5f);
 		// A new title cancels the fade-out the last one had pending.
 		UI.ShowTitle("A", 1f, 0.5f);
 		Host.Run(0.8f);
