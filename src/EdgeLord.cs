@@ -591,9 +591,12 @@ public class EdgeLord : MonoBehaviour {
 		// Fires Seen once when aim moves onto a new aim-sensitive object. The previous one gets
 		// StopSeen.
 		if (_aim != null) {
-			if (_aim.Obj.GetComponent<IAimSensitive> () != null) {
+			if (_aim.Obj != null) {
 				IAimSensitive aimsenitive = _aim.Obj.GetComponent<IAimSensitive> ();
 				if (aimsenitive != null && aimsenitive != _last_seen) {
+					if (_last_seen != null) {
+						_last_seen.StopSeen ();
+					}
 					aimsenitive.Seen ();
 					_last_seen = aimsenitive;
 				}
@@ -618,8 +621,8 @@ public class EdgeLord : MonoBehaviour {
 
 	/// <summary>
 	/// Every frame, the player is parented to a door object directly below and follows its
-	/// movement. Otherwise the player returns to the original parent, which also replaces a parent
-	/// set by a trigger while the ground below is not a door.
+	/// movement. Once off the door, the player returns to the original parent; a parent set by a
+	/// trigger, such as a train, is left to that trigger.
 	/// </summary>
 	void CheckElevator () {
 		RaycastHit hitzzz;
@@ -627,7 +630,7 @@ public class EdgeLord : MonoBehaviour {
 		if (Physics.Raycast (hitzzzz, out hitzzz)) {
 			if (hitzzz.transform.GetComponent<OBRAZODoor> () != null) {
 				transform.parent = hitzzz.transform;
-			} else {
+			} else if (transform.parent != null && transform.parent.GetComponent<OBRAZODoor> () != null) {
 				ResetParenting ();
 			}
 		}
@@ -1476,9 +1479,10 @@ public class EdgeLord : MonoBehaviour {
 				if (isKey != null) {
 					isKey.TurnCube ();
 				}
-				// Gives whatever the liker holds (-1 when empty) and listens for a win to clear
-				// the held item.
+				// Gives whatever the liker holds (-1 when empty) and listens, once however often
+				// the client is clicked, for a win to clear the held item.
 				if (ishunger != null) {
+					ishunger.OnWin -= HandleClientWin;
 					ishunger.OnWin += HandleClientWin;
 					ishunger.GiveItem (_liker.HoldingID);
 				}
@@ -1558,7 +1562,7 @@ public class EdgeLord : MonoBehaviour {
 				Vector3 _diff = b - this.transform.position;
 				Vector3 _direction = _diff.normalized;
 				_controller.Move (_direction);
-				dis = Vector3.Distance (_diff, this.transform.position);
+				dis = Vector3.Distance (b, this.transform.position);
 				yield return new WaitForFixedUpdate ();
 			}
 			yield return new WaitForSeconds (1f);
@@ -2113,10 +2117,10 @@ public class EdgeLord : MonoBehaviour {
 		GetComponent<CharacterMotor> ().movement.maxFallSpeed = 25f;
 	}
 	/// <summary>
-	/// The bookmark is removed 600 s after placement.
+	/// The bookmark is removed the given time after placement.
 	/// </summary>
 	IEnumerator CorBookmarkerKill (float time) {
-		yield return new WaitForSeconds (600f);
+		yield return new WaitForSeconds (time);
 		DelBookmark ();
 	}
 }

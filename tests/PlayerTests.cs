@@ -733,7 +733,7 @@ public class BookmarkPlayerTests : PlayerTest
 		{
 			Host.FrameTime = 5f;
 			Time.fixedDeltaTime = 5f;
-			Host.Step(119);
+			Host.Step(11);
 			Assert.True(P._Bookmark.activeSelf);
 			Host.Step(2);
 			Assert.False(P._Bookmark.activeSelf);

@@ -77,15 +77,15 @@ public class ZonePlayerZoneTests : PlayerTest
 		Assert.True(Camera.main.GetComponent<Animator>().enabled);
 		Enter(reset);
 		Assert.False(Camera.main.GetComponent<Animator>().enabled);
-		// Train parenting holds while nothing solid lies below (else the floor check resets it).
-		train.transform.position = new Vector3(40f, 30f, 0f);
-		P.transform.position = train.transform.position;
+		// Train parenting holds while the player stands on the floor, until the train is left.
+		Enter(train);
+		Assert.Same(train.transform, P.transform.parent);
+		float x = P.transform.position.x;
+		train.transform.position += new Vector3(0.5f, 0f, 0f);
 		Host.Step(2);
 		Assert.Same(train.transform, P.transform.parent);
-		float y = P.transform.position.y;
-		train.transform.position += new Vector3(0f, 5f, 0f);
-		Assert.Equal(y + 5f, P.transform.position.y, 2);
-		P.transform.position = new Vector3(50f, 30f, 0f); // out of the train, still over nothing
+		Assert.Equal(x + 0.5f, P.transform.position.x, 2);
+		P.transform.position += new Vector3(3f, 0f, 0f); // steps off the train
 		Host.Step(2);
 		Assert.Null(P.transform.parent);
 		P.transform.position = new Vector3(0f, 1f, 0f);
