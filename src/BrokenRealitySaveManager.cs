@@ -1,8 +1,10 @@
 using System.Collections.Generic;
 using Dalralia.DataManager.Prefs;
 using PixelCrushers.DialogueSystem;
+#if UNITY_EDITOR
 using UnityEditor;
 using UnityEditor.SceneManagement;
+#endif
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
