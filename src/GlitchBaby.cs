@@ -22,9 +22,9 @@ public class GlitchBaby : MonoBehaviour
     void Update()
     {
         var dist = Vector3.Distance(referencedis.transform.position, transform.position);
-        // Throneer is shown once referencedis is 100 units or more away. Nothing here hides it
-        // again.
-        if (dist >= 100)
+        // Throneer, when assigned, is shown once referencedis is 100 units or more away. Nothing
+        // here hides it again.
+        if (dist >= 100 && Throneer != null)
         {
             Throneer.SetActive(true);
         }

@@ -89,12 +89,15 @@ public class WaiterGame : MonoBehaviour
     
 
     /// <summary>
-    /// A Pinche collision places the ingredient directly, without the active and state checks in
-    /// WaiterIngredient.Buy.
+    /// A Pinche collision places the ingredient directly, without the state check in
+    /// WaiterIngredient.Buy; like Buy, it ignores ingredients during the reset pause.
     /// </summary>
     void HandleOnCol(Pinche sender, WaiterIngredient ing)
     {
-        HandleOnBuy(ing);
+        if (ing.active)
+        {
+            HandleOnBuy(ing);
+        }
     }
 
 

@@ -97,7 +97,9 @@ namespace ThrowObjects
 
 			if (!isPulling && collision.gameObject.GetComponent<GeocityTrashCan> () != null) {
                 CancelPull ();
-                GetComponent<Prop> ().Recycle ();
+                if (GetComponent<Prop> () != null) {
+                    GetComponent<Prop> ().Recycle ();
+                }
             }
         }
 

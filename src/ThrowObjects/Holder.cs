@@ -148,10 +148,11 @@ namespace ThrowObjects
                     if (rb.mass <= maxMass)
                     {
 
-                        // Hits already within hold range are taken directly instead of pulled.
+                        // Hits already within hold range are taken directly instead of pulled,
+                        // abandoning any pending pull as a take does.
                         if (hit.distance < maxHoldDist)
                         {
-                            takeByRaycastHit(hit, thing);
+                            tryTakeThing(null);
                         }
                         else
                         {
