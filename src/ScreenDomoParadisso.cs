@@ -762,7 +762,7 @@ public class ScreenDomoParadisso : MonoBehaviour, IScrController {
     }
     private void OnDestroy() {
         if (Player != null) {
-	        Player.OnIlluminati -= OnIllu;
+            Player.OnIlluminati -= OnIllu;
             Player.OnPickLike -= HandlePlayerOnPickLike;
             Player.OnPickTitler -= HandlePlayerOnPickTitler;
             Player.OnStartTalking -= HandlePlayerOnStartTalking;

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 #if UNITY_EDITOR
-#if UNITY_EDITOR
 using UnityEditor;
-#endif
 #endif
  
 namespace Dalralia.DataManager
