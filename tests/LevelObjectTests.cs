@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Level objects, hazards and effects (issue 12), in the Domo level or on their own.</summary>
+/// <summary>Level objects, hazards and effects, in the Domo level or on their own.</summary>
 public class LevelObjectTests : GameTest
 {
 	static readonly Vector3 Front = V(0, 1.8f, 1.5f), Behind = V(0, 1.8f, 1.9f), Aside = V(0, 1, -9);

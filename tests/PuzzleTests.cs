@@ -8,7 +8,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Puzzles and minigames (issue 11): built as a scene holds them, next to the Domo player, and
+/// Puzzles and minigames: built as a scene holds them, next to the Domo player, and
 /// driven by the player's liker, the sequencer, physics and the frame loop.
 /// </summary>
 public class PuzzleTests : GameTest

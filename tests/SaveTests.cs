@@ -10,7 +10,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Saving and loading (issue 9): the Domo level (example/Level.cs) is played, saved, and started
+/// Saving and loading: the Domo level (example/Level.cs) is played, saved, and started
 /// again on the same prefs file as the next run would.
 /// </summary>
 public class SaveTests : GameTest
