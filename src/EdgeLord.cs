@@ -565,13 +565,13 @@ public class EdgeLord : MonoBehaviour {
 			m_MouseLook.UpdateCursorLock ();
 			RotateView ();
 			CheckSlope ();
-			RaycastHit hitzzz;
-			if (Physics.Raycast (new Ray (Camera.main.transform.position, Camera.main.transform.forward), out hitzzz)) {
+			RaycastHit hit;
+			if (Physics.Raycast (new Ray (Camera.main.transform.position, Camera.main.transform.forward), out hit)) {
 				// Distance is measured from the body position, not the camera, and every tool
 				// range check uses this value.
-				_aim.Distance = Vector3.Distance (transform.position, hitzzz.point);
-				_aim.Hitpoint = hitzzz.point;
-				_aim.Obj = hitzzz.transform.gameObject;
+				_aim.Distance = Vector3.Distance (transform.position, hit.point);
+				_aim.Hitpoint = hit.point;
+				_aim.Obj = hit.transform.gameObject;
 			}
 
 			UpdateReticules ();
@@ -625,11 +625,11 @@ public class EdgeLord : MonoBehaviour {
 	/// trigger, such as a train, is left to that trigger.
 	/// </summary>
 	void CheckElevator () {
-		RaycastHit hitzzz;
-		Ray hitzzzz = new Ray (gameObject.transform.position, -Vector3.up);
-		if (Physics.Raycast (hitzzzz, out hitzzz)) {
-			if (hitzzz.transform.GetComponent<OBRAZODoor> () != null) {
-				transform.parent = hitzzz.transform;
+		RaycastHit hit;
+		Ray ray = new Ray (gameObject.transform.position, -Vector3.up);
+		if (Physics.Raycast (ray, out hit)) {
+			if (hit.transform.GetComponent<OBRAZODoor> () != null) {
+				transform.parent = hit.transform;
 			} else if (transform.parent != null && transform.parent.GetComponent<OBRAZODoor> () != null) {
 				ResetParenting ();
 			}
