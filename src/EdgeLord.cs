@@ -1268,8 +1268,7 @@ public class EdgeLord : MonoBehaviour {
 					}
 					NEXTSCENE = isScene.Scene;
 					if (isScene.Scene == "Main") {
-						int loadnumblevel = 0;
-						loadnumblevel = Dalralia.DataManager.Prefs.EzPrefs.Load (loadnumblevel, "levenumber");
+						int loadnumblevel = Dalralia.DataManager.Prefs.EzPrefs.Load (0, "levenumber");
 						Debug.Log (loadnumblevel);
 						// Saved level 0, meaning no save yet, and level 2 both resume at 02Domo.
 						// Unknown numbers leave NEXTSCENE as "Main".
@@ -1785,8 +1784,7 @@ public class EdgeLord : MonoBehaviour {
 					CamHolst ();
 				}
 				// Equipment is loaded from prefs but not used below.
-				System.Collections.Generic.List<int> toolkits = new System.Collections.Generic.List<int>();
-				toolkits = Dalralia.DataManager.Prefs.EzPrefs.Load (toolkits, "playerequipment");
+				List<int> toolkits = Dalralia.DataManager.Prefs.EzPrefs.Load (new List<int>(), "playerequipment");
 				switch (other.transform.GetComponent<WeaponPickup> ().Type) {
 				case WeaponPickup.WeaponType.Liker:
 					_liker.Acquired = true;
