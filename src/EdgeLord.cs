@@ -1180,9 +1180,8 @@ public class EdgeLord : MonoBehaviour {
 	/// </summary>
 	public void AddCruiseKey(GameObject k) {
 		CruiseKeys++;
-		int testCount = 7000 + CruiseKeys;
-		string tesCount = testCount.ToString();
-		DialogueManager.ShowAlert ("GOT KEY " + tesCount);
+		int keyNumber = 7000 + CruiseKeys;
+		DialogueManager.ShowAlert ("GOT KEY " + keyNumber);
 		GameObject t = Instantiate (Resources.Load ("Money Burst", typeof(GameObject))) as GameObject;
 		t.transform.position = this.transform.position;
 		if (k != null) {
