@@ -1094,8 +1094,8 @@ public class EdgeLord : MonoBehaviour {
 	void SliceRay(EdgeLordHand sender) {
 		if (_active) {
 			if (_aim.Distance < _katana.MaxRange && _aim.Distance > _katana.MinRange) {
-				Prop isQ = _aim.Obj.GetComponent<Prop> ();
-				MotorWeed iscop = _aim.Obj.GetComponent<MotorWeed> ();
+				Prop isProp = _aim.Obj.GetComponent<Prop> ();
+				MotorWeed isWeed = _aim.Obj.GetComponent<MotorWeed> ();
 				FracturedObject isFract = _aim.Obj.GetComponent<FracturedObject> ();
 				Debug.Log (_aim.Obj.name);
 				if (isFract != null) {
@@ -1144,19 +1144,19 @@ public class EdgeLord : MonoBehaviour {
 						GameObject.Find("ScreenController").GetComponent<ScreenDomoParadisso> ().Give25Likes ();
 					}
 				}
-				if (isQ != null && isQ.CanSlice) {
-					isQ.Slice ();
+				if (isProp != null && isProp.CanSlice) {
+					isProp.Slice ();
 					AkSoundEngine.PostEvent ("play_sx_player_equipment_katana_adbreak", this.gameObject);
 				}
-				if (isQ != null && isQ.Vandalizable) {
-					isQ.Vandalize ();
+				if (isProp != null && isProp.Vandalizable) {
+					isProp.Vandalize ();
 					AkSoundEngine.PostEvent ("play_sx_player_equipment_katana_adbreak", this.gameObject);
 				}
 				if (_aim.Obj.GetComponent<LaserGenerator> () != null) {
 					_aim.Obj.GetComponent<LaserGenerator> ().UnActiveGenerator ();
 				}
-				if (iscop != null) {
-					iscop.Slashed ();
+				if (isWeed != null) {
+					isWeed.Slashed ();
 				}
 			}
 		}
@@ -1216,7 +1216,7 @@ public class EdgeLord : MonoBehaviour {
 				Debug.Log (_aim.Obj.transform.name);
 				OBRAZOSwitch isPress = _aim.Obj.GetComponent<OBRAZOSwitch> ();
 				PuzzlePanel isPanel = _aim.Obj.GetComponent<PuzzlePanel> ();
-				Prop isQ = _aim.Obj.GetComponent <Prop> ();
+				Prop isProp = _aim.Obj.GetComponent <Prop> ();
 				OBRAZOActivator isCha = _aim.Obj.GetComponent<OBRAZOActivator> ();
 				RarChest isRar = _aim.Obj.GetComponent<RarChest> ();
 				LikeMashable isMash = _aim.Obj.GetComponent<LikeMashable> ();
@@ -1468,8 +1468,8 @@ public class EdgeLord : MonoBehaviour {
 				if (isCha != null) {
 					isCha.ActivateObjs (13f);
 				}
-				if (isQ != null) {
-					isQ.LikeThis ();
+				if (isProp != null) {
+					isProp.LikeThis ();
 				}
 				if (isTime != null) {
 					isTime.IWasHit ();
