@@ -1660,7 +1660,7 @@ public class EdgeLord : MonoBehaviour {
 					if (_cor_hook_hold != null) {
 						StopCoroutine(_cor_hook_hold);
 					}
-					_cor_hook_hold = StartCoroutine (Corqi (HOOKHOLDTIME));
+					_cor_hook_hold = StartCoroutine (CorHookHold (HOOKHOLDTIME));
 				}
 			}
 		}
@@ -1670,7 +1670,7 @@ public class EdgeLord : MonoBehaviour {
 	/// The player clings in place for the Prop's hold time with movement off, then the hook is torn
 	/// down and gravity restored. A hold time under 0.1 s is raised to 0.1 s for the next hold.
 	/// </summary>
-	IEnumerator Corqi (float time) {
+	IEnumerator CorHookHold (float time) {
 		if (HOOKHOLDTIME < 0.1f) {
 			HOOKHOLDTIME = 0.1f;
 			_hookshoted = false;
