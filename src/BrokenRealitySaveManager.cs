@@ -52,15 +52,14 @@ public class BrokenRealitySaveManager : MonoBehaviour
 	/// </summary>
 	public void Load()
 	{
-		BrokenRealitySaveManager.Level checker = this._checker;
-		if (checker == BrokenRealitySaveManager.Level.Domo)
+		if (this._checker == BrokenRealitySaveManager.Level.Domo)
 		{
 			// ObjsActive and ObjsDeActive are indexed in parallel with GameVariablesDomo, so both
 			// need at least as many entries, with null allowed for unused slots.
 			for (int i = 0; i < this.GameVariablesDomo.Count; i++)
 			{
-				bool asBool = DialogueLua.GetVariable(this.GameVariablesDomo[i]).AsBool;
-				if (asBool)
+				bool isSet = DialogueLua.GetVariable(this.GameVariablesDomo[i]).AsBool;
+				if (isSet)
 				{
 					if (this.ObjsActive[i] != null)
 					{
@@ -76,11 +75,10 @@ public class BrokenRealitySaveManager : MonoBehaviour
 			// back to the default passed in, 0.
 			for (int j = 0; j < this.GameVariables.Count; j++)
 			{
-				int num = 0;
-				num = EzPrefs.Load(num, this.GameVariables[j], false, 0);
+				int count = EzPrefs.Load(0, this.GameVariables[j], false, 0);
 				if (this.UITexts[j] != null)
 				{
-					this.UITexts[j].text = num.ToString();
+					this.UITexts[j].text = count.ToString();
 				}
 			}
 		}
