@@ -70,9 +70,9 @@ public class BrokenRealitySaveGame : MonoBehaviour
         // Three or more triangles in this level mark it as done under the key in illusvar.
         if(lvil>=3)
         {
-            bool illus=true;
-            EzPrefs.Save(illus, illusvar);   //illusdomo illusaxis illuscruise
-            Debug.Log(illus+"LEVEL TRIS SAVED");
+            bool levelDone=true;
+            EzPrefs.Save(levelDone, illusvar);   //illusdomo illusaxis illuscruise
+            Debug.Log(levelDone+"LEVEL TRIS SAVED");
         }
 
         if(isDomo && lvil==2)            //If this is domo and we have 2 illuminatis. Just for the glitch
@@ -84,8 +84,8 @@ public class BrokenRealitySaveGame : MonoBehaviour
             // The level flag marks the glitch as counted, so a later save adds no more.
             if(illu0==null && illu1==null && illu2==null && !EzPrefs.Load(false, illusvar))   //If we have Found and eliminated all the illus
             {                                                    //Add the next one
-              bool illus=true;
-              EzPrefs.Save(illus, illusvar);
+              bool levelDone=true;
+              EzPrefs.Save(levelDone, illusvar);
               AddIlluminati();
               Debug.Log("GLITCH SAVED");
             }
@@ -131,14 +131,13 @@ public class BrokenRealitySaveGame : MonoBehaviour
          if(i<15)IlluminatisOnWall[i].SetActive(true);
          if(i==15)InnernetBarrier.SetActive(false);
         }
-        bool isdomo=false;bool isaquanet=false;  bool iscruise=false; bool isgeocity=false; bool isaxis=false;
-        isdomo=EzPrefs.Load(isdomo, "illusdomo",false,0);
-        isaquanet=EzPrefs.Load(isaquanet, "illusaquanet",false,0);
-        iscruise=EzPrefs.Load(iscruise, "illuscruise",false,0);
-        isgeocity=EzPrefs.Load(isgeocity, "illusgeocity",false,0);
-        isaxis=EzPrefs.Load(isaxis, "illusaxis",false,0);
+        bool domoDone=EzPrefs.Load(false, "illusdomo",false,0);
+        bool aquanetDone=EzPrefs.Load(false, "illusaquanet",false,0);
+        bool cruiseDone=EzPrefs.Load(false, "illuscruise",false,0);
+        bool geocityDone=EzPrefs.Load(false, "illusgeocity",false,0);
+        bool axisDone=EzPrefs.Load(false, "illusaxis",false,0);
         // The barrier also opens once all five level flags are set, whatever the triangle count.
-        if(isdomo && isaquanet && iscruise && isgeocity && isaxis)
+        if(domoDone && aquanetDone && cruiseDone && geocityDone && axisDone)
         {
          InnernetBarrier.SetActive(false);
         }
@@ -153,8 +152,7 @@ public class BrokenRealitySaveGame : MonoBehaviour
             this.GetComponent<ScreenDomoParadisso>().AccountMoney=-12500; //Resets the bill if you have paid him off.
         }
 
-        bool lvlillus=false;
-        lvlillus = EzPrefs.Load(lvlillus,illusvar,false,0);  //Set this using EZPREFS.XXXX(var name in string)
+        bool lvlillus = EzPrefs.Load(false,illusvar,false,0);  //Set this using EZPREFS.XXXX(var name in string)
         Debug.Log(lvlillus+"LEVEL TRIS");
         EzPrefs.Load(playerData, database, false, 0);  //Ezloads the playerdata
         if(library!=null)
