@@ -89,20 +89,20 @@ public class Dock : MonoBehaviour {
 	{
 		for(int i = 0; i < _EquipmentButtons.Count; i++)
 		{
-			OBRAZOEquipmentButton _sender = _EquipmentButtons[i];
+			OBRAZOEquipmentButton button = _EquipmentButtons[i];
 			
 			// Only buttons in _EquipmentButtons are changed; a child that is not in the list can
 			// raise presses without being chosen.
-			if (_sender == sender) 
+			if (button == sender) 
 			{
-				_sender.Lock = true;
-				_sender.Dance();
+				button.Lock = true;
+				button.Dance();
 				_chosen = i;
 			}
 			else
 			{
-				_sender.Lock = false;
-				_sender.DeDance();
+				button.Lock = false;
+				button.DeDance();
 			}
 		}
 	}
@@ -111,19 +111,19 @@ public class Dock : MonoBehaviour {
 	{
 		for(int i = 0; i < _EquipmentButtons.Count; i++)
 		{
-			OBRAZOEquipmentButton _sender = _EquipmentButtons[i];
+			OBRAZOEquipmentButton button = _EquipmentButtons[i];
 			
 			// An index outside the list throws before any button changes state.
-			if (_sender == _EquipmentButtons[index]) 
+			if (button == _EquipmentButtons[index]) 
 			{
-				_sender.Lock = true;
-				_sender.Dance();
+				button.Lock = true;
+				button.Dance();
 				_chosen = i;
 			}
 			else
 			{
-				_sender.Lock = false;
-				_sender.DeDance();
+				button.Lock = false;
+				button.DeDance();
 			}
 		}
 	}
