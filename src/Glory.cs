@@ -39,7 +39,7 @@ public class Glory : MonoBehaviour
 
 	public string GeoLuxAlert;
 
-	private int pps;
+	private int pickpockets;
 
 	public JallaviaUI UI;
 
@@ -69,12 +69,12 @@ public class Glory : MonoBehaviour
 	/// </summary>
 	public void AddPickpocket()
 	{
-		this.pps++;
-		if (this.pps < 7)
+		this.pickpockets++;
+		if (this.pickpockets < 7)
 		{
 			DialogueManager.ShowAlert("Intel Acquired");
 		}
-		if (this.pps == 7)
+		if (this.pickpockets == 7)
 		{
 			DialogueManager.ShowAlert("QUEST COMPLETE");
 			DialogueLua.SetQuestField("Gather Intel", "State", "success");
@@ -86,24 +86,24 @@ public class Glory : MonoBehaviour
 	{
 		// niceguyjobs counts finished jobs. Jobs 0 and 1 pay Chunk, job 2 clears the debt, and
 		// from job 3 on each job pays 200000.
-		int asInt = DialogueLua.GetVariable("niceguyjobs").AsInt;
-		if (asInt < 2)
+		int jobsDone = DialogueLua.GetVariable("niceguyjobs").AsInt;
+		if (jobsDone < 2)
 		{
 			this.scr.DebtDX(this.Chunk);
 			DialogueManager.Instance.ShowAlert("+$" + this.Chunk.ToString());
 		}
-		if (asInt == 2)
+		if (jobsDone == 2)
 		{
 			DialogueManager.Instance.ShowAlert("+$" + this.Chunk.ToString());
 			this.scr.ClearDebt();
 		}
-		if (asInt >= 3)
+		if (jobsDone >= 3)
 		{
 			DialogueManager.Instance.ShowAlert("+$200,000");
 			this.scr.DebtDX(200000);
 		}
-		asInt += 1;
-		DialogueLua.SetVariable("niceguyjobs", asInt);
+		jobsDone += 1;
+		DialogueLua.SetVariable("niceguyjobs", jobsDone);
 	}
 
 	public void AddMoney50()
