@@ -51,8 +51,8 @@ public class TheBrokenReality : MonoBehaviour
 		// found.
 		if (UnityEngine.Object.FindObjectsOfType(typeof(SavePointManagerAHuevoCarnal)).Length == 0)
 		{
-			UnityEngine.GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load("SavePointManager", typeof(GameObject))) as UnityEngine.GameObject;
-			gameObject.name = "SavePointManager";
+			UnityEngine.GameObject savePointManager = UnityEngine.Object.Instantiate(Resources.Load("SavePointManager", typeof(GameObject))) as UnityEngine.GameObject;
+			savePointManager.name = "SavePointManager";
 		}
 	}
 	
@@ -136,10 +136,9 @@ public class TheBrokenReality : MonoBehaviour
             timerTime = Mathf.Round(Time.timeSinceLevelLoad * 100.0f) / 100.0f;
 	    float minutes = Mathf.FloorToInt(timerTime / 60);
 	    float seconds = Mathf.FloorToInt(timerTime % 60);
-	    // This is hundredths of a second, despite the variable name.
-	    float milliseconds = (timerTime - Mathf.FloorToInt(timerTime)) * 100;
+	    float hundredths = (timerTime - Mathf.FloorToInt(timerTime)) * 100;
 
-	    GUIContent timeContent = new GUIContent(string.Format("{0:00}:{1:00}.{2:00}", minutes, seconds, milliseconds));
+	    GUIContent timeContent = new GUIContent(string.Format("{0:00}:{1:00}.{2:00}", minutes, seconds, hundredths));
 	    Vector2 timeSize = timeStyle.CalcScreenSize(timeStyle.CalcSize(timeContent));
 	    GUI.Label(new Rect(Screen.width * 9f/10, 10, timeSize.x, timeSize.y), timeContent, timeStyle);
     }
