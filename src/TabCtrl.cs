@@ -154,10 +154,10 @@ public class TabCtrl : MonoBehaviour
         if (_active)
         {
             // Subscribers hear of the change before the new tab is shown.
-            if (OnTabbed != ((HandlerTabs)null))
+            if (OnTabbed != null)
                 OnTabbed(this);
 
-            if (_Tabs[index] != ((OBRAZOButton)null))
+            if (_Tabs[index] != null)
                 _Tabs[index].Show();
 
             // Only tab 2 keeps the quest log open; every other tab closes it.

@@ -27,7 +27,7 @@ public class Titles : MonoBehaviour
 
         // Stopping the old coroutine cancels its pending fade-out, so the new title gets its full
         // duration.
-        if (_cor_showtitle != ((Coroutine)null))
+        if (_cor_showtitle != null)
             StopCoroutine(_cor_showtitle);
 
         _cor_showtitle = StartCoroutine(CorTitle(duration));
