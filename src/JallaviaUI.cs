@@ -504,8 +504,7 @@ public class JallaviaUI : MonoBehaviour
     {
 		AkSoundEngine.PostEvent("play_sx_player_equipment_creditcard_buy",gameObject);
 	
-		var debt = 0;
-		debt = GameObject.Find("ScreenController").GetComponent<ScreenDomoParadisso>().AccountMoney;
+		var debt = GameObject.Find("ScreenController").GetComponent<ScreenDomoParadisso>().AccountMoney;
 		
 		debt = debt + pay;
 		GameObject.Find("ScreenController").GetComponent<ScreenDomoParadisso>().AccountMoney = debt;
@@ -516,9 +515,8 @@ public class JallaviaUI : MonoBehaviour
 		if(debt < 0)
 		DebtTxt.color = Color.red;
 
-		int newvalue = debt;
 		// The "00,0" format shows 5 as 05 and 1234 as 1,234.
-		DebtTxt.text = newvalue.ToString("00,0");
+		DebtTxt.text = debt.ToString("00,0");
 		
 		iTween.Stop(this.gameObject);
 		
@@ -542,8 +540,7 @@ public class JallaviaUI : MonoBehaviour
 		if(total < 0)
 		DebtTxt.color = Color.red;
 
-		int newvalue = total;
-		DebtTxt.text = newvalue.ToString("00,0");
+		DebtTxt.text = total.ToString("00,0");
 		
 		iTween.Stop(this.gameObject);
 		
@@ -555,7 +552,7 @@ public class JallaviaUI : MonoBehaviour
 		iTween.MoveTo(Debt,hash);
 		
 		// Stores the total, which UpdateCredential and CheckBadges show negated.
-		debtmoney = newvalue;
+		debtmoney = total;
 	}
     
     void OnCompleteShownDebt()
