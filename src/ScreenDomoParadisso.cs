@@ -134,8 +134,7 @@ public class ScreenDomoParadisso : MonoBehaviour, IScrController {
     public void SpawnPackage()
     {
 	    
-	    GameObject newthing;
-		newthing = Instantiate(Resources.Load("package", typeof(GameObject))) as GameObject;
+		Instantiate(Resources.Load("package", typeof(GameObject)));
     }
 
     /// <summary>
@@ -228,11 +227,9 @@ public class ScreenDomoParadisso : MonoBehaviour, IScrController {
 	    jallaviaUI.Prepare(_likes, AccountMoney, _illuminatis);
 	    if (LikeScore != null)
 	    {
-		    int likes = 0;
-		    
 		    // The "count_likes" pref only drives the score text; the 1-like object hides once it
 		    // is above 0.
-		    likes = Dalralia.DataManager.Prefs.EzPrefs.Load(likes, "count_likes");
+		    int likes = Dalralia.DataManager.Prefs.EzPrefs.Load(0, "count_likes");
 		    LikeScore.text = likes.ToString();
 
 		    if (likes > 0)
@@ -263,10 +260,9 @@ public class ScreenDomoParadisso : MonoBehaviour, IScrController {
 
 		    SavePointManagerAHuevoCarnal savemanager = GameObject.Find("SavePointManager").GetComponent<SavePointManagerAHuevoCarnal>();
 
-			int pos = 0;
 			// Saved save-point index for this level; it must lie within savepoints and
 			// rotationpoints.
-			pos = Dalralia.DataManager.Prefs.EzPrefs.Load(pos, posvar);
+			int pos = Dalralia.DataManager.Prefs.EzPrefs.Load(0, posvar);
 			Debug.Log(pos + " positionvalue " + posvar);
 
 			if (savepoints.Count > 0)
@@ -391,8 +387,7 @@ public class ScreenDomoParadisso : MonoBehaviour, IScrController {
 				
 			}
 
-			int keyslocal = 0;
-			keyslocal = Dalralia.DataManager.Prefs.EzPrefs.Load(keyslocal, "cruisekeys");
+			int keyslocal = Dalralia.DataManager.Prefs.EzPrefs.Load(0, "cruisekeys");
 			
 			Player.CruiseKeys = keyslocal;
 
