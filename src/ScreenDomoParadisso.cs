@@ -668,21 +668,21 @@ public class ScreenDomoParadisso : MonoBehaviour, IScrController {
 		// Campoint award is scored by its square root: 0 sets no camera level, 1-2 level 1, 3-4
 		// level 2, 5 and above level 3. Roots between those bands, such as 2.5 for an award of
 		// 6.25, set no state.
-		float result = Mathf.Sqrt(CampointCtrl.Award);
-		if (result == 0)
+		float awardRoot = Mathf.Sqrt(CampointCtrl.Award);
+		if (awardRoot == 0)
 		{
 			AkSoundEngine.SetState("st_sx_player_equipment_camera_state","None");
 
 		}
-		if (result == 1 || result == 2) {
+		if (awardRoot == 1 || awardRoot == 2) {
 			AkSoundEngine.SetState("st_sx_player_equipment_camera_state", "st_sx_camera_lvl_1");
 		}
-		if (result == 3 || result == 4)
+		if (awardRoot == 3 || awardRoot == 4)
 		{
 			AkSoundEngine.SetState("st_sx_player_equipment_camera_state", "st_sx_camera_lvl_2");
 		}
 
-		if (result >= 5)
+		if (awardRoot >= 5)
 		{
 			AkSoundEngine.SetState("st_sx_player_equipment_camera_state", "st_sx_camera_lvl_3");
 		}
@@ -696,8 +696,7 @@ public class ScreenDomoParadisso : MonoBehaviour, IScrController {
         {
             // The quest counter "Rams" gains the square root of the award, e.g. an award of 9 adds
             // 3.
-            float gained = result;
-        	CampointCountAquanet +=gained;
+        	CampointCountAquanet +=awardRoot;
 			DialogueLua.SetVariable("Rams",CampointCountAquanet);
 			
 			if(GetComponent<Glory>() != null)
