@@ -37,10 +37,10 @@ public class OBRAZOActivationOnInteract : MonoBehaviour
             Application.Quit();
         }
 
-        if (DeActiveObj != ((GameObject)null))
+        if (DeActiveObj != null)
             DeActiveObj.SetActive(false);
 
-        if (ActiveObj != ((GameObject)null))
+        if (ActiveObj != null)
             ActiveObj.SetActive(true);
 
         if (DeActiveSelf)

@@ -103,13 +103,13 @@ public class OBRAZOPlayAnimOnInteract : MonoBehaviour
         }
 
         // With canInterrupt a running reset timer restarts; otherwise a running one is left alone.
-        if (_cor_cycle != ((Coroutine)null) && canInterrupt == true)
+        if (_cor_cycle != null && canInterrupt == true)
         {
             StopCoroutine(_cor_cycle);
             _cor_cycle = StartCoroutine(CorCycle());
         }
 
-        if (_cor_cycle == ((Coroutine)null))
+        if (_cor_cycle == null)
             _cor_cycle = StartCoroutine(CorCycle());
     }
 
@@ -129,7 +129,7 @@ public class OBRAZOPlayAnimOnInteract : MonoBehaviour
 
     public void Reset()
     {
-        if (_Animator != ((Animator)null))
+        if (_Animator != null)
         {
             _Animator.Play(_StartState);
             _Animator.speed = _StartSpeed;
