@@ -34,7 +34,7 @@ public class OBRAZOEquipmentChecker : MonoBehaviour
     public GameObject GlitchIcon;
     public GameObject CameraIcon;
     public GameObject IlluIcon;
-    bool illu=false;
+    bool eyeoftruth=false;
     bool cardupgrade=false;
     bool illuminatilens = false;
 
@@ -58,10 +58,10 @@ public class OBRAZOEquipmentChecker : MonoBehaviour
         {
             Equipment.Add(0);
         }
-        illu=Dalralia.DataManager.Prefs.EzPrefs.Load(illu,"eyeoftruth",false,0);
+        eyeoftruth=Dalralia.DataManager.Prefs.EzPrefs.Load(eyeoftruth,"eyeoftruth",false,0);
         cardupgrade=Dalralia.DataManager.Prefs.EzPrefs.Load(cardupgrade,"cardupgrade",false,0);
         illuminatilens=Dalralia.DataManager.Prefs.EzPrefs.Load(illuminatilens,"illuminatilens",false,0);
-        if(illu)
+        if(eyeoftruth)
         {
             _GlitchCamera.SetActive(true);
             _NormalCamera.SetActive(false);

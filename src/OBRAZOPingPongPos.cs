@@ -17,26 +17,26 @@ public class OBRAZOPingPongPos : MonoBehaviour
 
 	private void MoveToA()
     {
-        Hashtable CBA = new Hashtable();
+        Hashtable args = new Hashtable();
         // Target positions are read when each leg starts, so moving PosA or PosB shows on the next
         // leg.
-        CBA.Add("position", PosA.transform.position);
+        args.Add("position", PosA.transform.position);
         // iTween calls oncomplete by name on this object, so MoveToA and MoveToB must keep their
         // names.
-        CBA.Add("oncomplete", "MoveToB");
+        args.Add("oncomplete", "MoveToB");
         // Time is seconds per leg.
-        CBA.Add("time", Time);
-        CBA.Add("easetype", "linear");
-        iTween.MoveTo(this.gameObject, CBA);
+        args.Add("time", Time);
+        args.Add("easetype", "linear");
+        iTween.MoveTo(this.gameObject, args);
     }
 
     private void MoveToB()
     {
-        Hashtable CBA = new Hashtable();
-        CBA.Add("position", PosB.transform.position);
-        CBA.Add("oncomplete", "MoveToA");
-        CBA.Add("time", Time);
-        CBA.Add("easetype", "linear");
-        iTween.MoveTo(this.gameObject, CBA);
+        Hashtable args = new Hashtable();
+        args.Add("position", PosB.transform.position);
+        args.Add("oncomplete", "MoveToA");
+        args.Add("time", Time);
+        args.Add("easetype", "linear");
+        iTween.MoveTo(this.gameObject, args);
     }
 }

@@ -97,8 +97,8 @@ public class OBRAZOWater : MonoBehaviour {
         // This toggles the same component that DispatchOut turns off, so the state follows the
         // last zone event.
         if (FuckOcclusion) {
-            var okOk = Camera.main.gameObject.GetComponent<AmplifyOcclusionEffect>();
-            okOk.enabled = true;
+            var occlusion = Camera.main.gameObject.GetComponent<AmplifyOcclusionEffect>();
+            occlusion.enabled = true;
         }
 
     }
@@ -111,8 +111,8 @@ public class OBRAZOWater : MonoBehaviour {
             Map.sprite = MapOut;
         }
         if (FuckOcclusion) {
-            var okOk = Camera.main.gameObject.GetComponent<AmplifyOcclusionEffect>();
-            okOk.enabled = false;
+            var occlusion = Camera.main.gameObject.GetComponent<AmplifyOcclusionEffect>();
+            occlusion.enabled = false;
         }
     }
 
