@@ -414,12 +414,12 @@ public class Store : MonoBehaviour
 	/// </summary>
 	private void UpdateList()
 	{
-		foreach (GameObject gameObject in this.Items)
+		foreach (GameObject item in this.Items)
 		{
-			if (gameObject.GetComponent<Prop>() != null)
+			if (item.GetComponent<Prop>() != null)
 			{
-                gameObject.transform.GetComponent<Prop>().OnPurchase -= new Prop.HandlerProp(this.HandlePurchase);
-                gameObject.transform.GetComponent<Prop>().OnPurchase += new Prop.HandlerProp(this.HandlePurchase);
+                item.transform.GetComponent<Prop>().OnPurchase -= new Prop.HandlerProp(this.HandlePurchase);
+                item.transform.GetComponent<Prop>().OnPurchase += new Prop.HandlerProp(this.HandlePurchase);
 			}
 		}
 	}
