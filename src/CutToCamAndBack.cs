@@ -21,7 +21,7 @@ public class CutToCamAndBack : MonoBehaviour
     public bool Once;
     private bool yaalaverga;
 
-    GameObject koka;
+    GameObject reticle;
 
     // Kept across reruns, so a run that replaces one stopped mid-cut still gives the UI camera back.
     private bool uicam;
@@ -29,7 +29,7 @@ public class CutToCamAndBack : MonoBehaviour
     private void Start()
     {
         // A Reticle object must exist when Start runs, or the cut fails.
-        koka = GameObject.Find("Reticle").gameObject;
+        reticle = GameObject.Find("Reticle").gameObject;
     }
 
     /// <summary>
@@ -58,7 +58,7 @@ public class CutToCamAndBack : MonoBehaviour
     IEnumerator Cut()
     {
         // Reticle, hand camera and player input go off before the cutscene camera comes on.
-        koka.SetActive(false);
+        reticle.SetActive(false);
         GameObject.Find("HandCam").GetComponent<Camera>().enabled = false;
         Player.GetComponent<EdgeLord>().ActiveMovement = false;
         Player.GetComponent<EdgeLord>().CanInteract = false;
@@ -103,6 +103,6 @@ public class CutToCamAndBack : MonoBehaviour
         Player.GetComponent<EdgeLord>().ActiveLook = true;
         Player.GetComponent<EdgeLord>().isCutscene = false;
         GameObject.Find("HandCam").GetComponent<Camera>().enabled = true;
-        koka.SetActive(true);
+        reticle.SetActive(true);
     }
 }

@@ -18,14 +18,14 @@ public class CutToCamSeries : MonoBehaviour
 
     public GameObject UICamera;
 
-    GameObject koka;
+    GameObject reticle;
 
     // Kept across reruns, so a run that replaces one stopped mid-series still gives the UI camera back.
     private bool uicam;
 
     private void Start()
     {
-        koka = GameObject.Find("Reticle").gameObject;
+        reticle = GameObject.Find("Reticle").gameObject;
     }
 
     /// <summary>
@@ -51,7 +51,7 @@ public class CutToCamSeries : MonoBehaviour
     /// </summary>
     IEnumerator Cut()
     {
-        koka.SetActive(false);
+        reticle.SetActive(false);
         GameObject.Find("HandCam").GetComponent<Camera>().enabled = false;
         Player.GetComponent<EdgeLord>().ActiveMovement = false;
         Player.GetComponent<EdgeLord>().CanInteract = false;
@@ -110,6 +110,6 @@ public class CutToCamSeries : MonoBehaviour
         Player.GetComponent<EdgeLord>().ActiveLook = true;
         Player.GetComponent<EdgeLord>().isCutscene = false;
         GameObject.Find("HandCam").GetComponent<Camera>().enabled = true;
-        koka.SetActive(true);
+        reticle.SetActive(true);
     }
 }
