@@ -17,13 +17,13 @@ public class IlluminatiCounterLevel : MonoBehaviour
 	void Update ()
 	{
 
-		int num = DialogueLua.GetVariable("levelillus").AsInt;
+		int level = DialogueLua.GetVariable("levelillus").AsInt;
 		// The text is looked up every frame, and scenes without illu_counter_text skip the update
 		// silently.
 		try
 		{
 			Text text = GameObject.Find("illu_counter_text").GetComponent<Text>();
-			text.text = num.ToString();
+			text.text = level.ToString();
 		}
 		catch
 		{

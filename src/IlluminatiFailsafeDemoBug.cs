@@ -14,10 +14,9 @@ public class IlluminatiFailsafeDemoBug : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        var ev = false;
         // Read every frame, so illuminati is re-enabled whenever the saved illu0 flag reads false.
-        ev = EzPrefs.Load(ev, "illu0");
-        if (ev == false && illuminati != null)
+        var illu0 = EzPrefs.Load(false, "illu0");
+        if (illu0 == false && illuminati != null)
         {
             illuminati.SetActive(true);
         }
