@@ -20,9 +20,9 @@ public class DrunkPerson : MonoBehaviour {
     /// </summary>
     private void OnTriggerEnter(Collider other) {
         if (other.gameObject.GetComponent<CruiseDrink>() != null) {
-            var obj = other.gameObject.GetComponent<CruiseDrink>();
+            var drink = other.gameObject.GetComponent<CruiseDrink>();
 
-            if (obj.ID == this.WishID) {
+            if (drink.ID == this.WishID) {
                 var effect = Instantiate(Resources.Load("Fall_Coll_00", typeof(GameObject))) as GameObject;
                 effect.transform.position = this.transform.position;
                 Win();

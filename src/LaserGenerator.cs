@@ -14,8 +14,8 @@ public class LaserGenerator : MonoBehaviour {
     }
 
     public void UnActiveGenerator() {
-        var obj = Instantiate(Resources.Load("Chest Explosion", typeof(GameObject))) as GameObject;
-        obj.transform.position = this.transform.position;
+        var explosion = Instantiate(Resources.Load("Chest Explosion", typeof(GameObject))) as GameObject;
+        explosion.transform.position = this.transform.position;
         Off.SetActive(true);
         On.SetActive(false);
         AkSoundEngine.PostEvent("play_sx_aquanet_wavemachine_break", gameObject);
