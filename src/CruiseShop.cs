@@ -33,8 +33,7 @@ public class CruiseShop : MonoBehaviour
             Destroy(Prefab);
         }
         // Package0 must sit under a Resources folder; Instantiate throws if Load returns null.
-        GameObject obj = Instantiate(Resources.Load("Package0", typeof(GameObject))) as GameObject;
-        Prefab = obj;
+        Prefab = Instantiate(Resources.Load("Package0", typeof(GameObject))) as GameObject;
         Prefab.transform.parent = _Store.transform;
         Prefab.transform.name = "Package0";
         // Only direct children are checked; props nested deeper are never stocked.

@@ -53,8 +53,7 @@ public class DrunkMinigame : MonoBehaviour {
         // The "captaingame" Lua variable is true for as long as a round is running. Both finish
         // paths reset it to false.
         DialogueLua.SetVariable("captaingame", true);
-        var game = Instantiate(Resources.Load("CruiseBar", typeof(GameObject))) as GameObject;
-        this.ParentObj = game;
+        this.ParentObj = Instantiate(Resources.Load("CruiseBar", typeof(GameObject))) as GameObject;
         // Only grandchildren of the prefab root are scanned, so a DrunkPerson placed at any other
         // depth is never counted or listened to.
         foreach (Transform item in ParentObj.transform) {
