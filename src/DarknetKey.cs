@@ -33,11 +33,11 @@ public class DarknetKey : MonoBehaviour
     /// Ten steps of 9 degrees make one 90-degree turn over about 0.1 s. Further presses are ignored
     /// until the turn ends and OnTurned fires.
     /// </summary>
-    IEnumerator CorTurn(int degrees)
+    IEnumerator CorTurn(int steps)
     {
       active =false;
       AkSoundEngine.PostEvent("play_sx_innernet_console_rotation",gameObject);
-      for(int i = 0; i<degrees; i++)
+      for(int i = 0; i<steps; i++)
       {
          transform.Rotate(0,0,9);
          yield return new WaitForSeconds(0.01f);
