@@ -97,31 +97,27 @@ public class MafiaMinigame : MonoBehaviour
     IEnumerator CorTolerance(float time)
     {
         var NewSpyPos = Spy.transform.position;
-        var OffsetedPos = Spy.transform.position;
         // Clearing _active at once keeps Update from restarting this coroutine every frame while
         // the player stays close.
         _active = false;
         yield return new WaitForSeconds(time);
-        var BackInstance = Resources.Load("Money burst", typeof(GameObject)) as GameObject;
-        var instance = Instantiate(BackInstance) as GameObject;
+        var burstPrefab = Resources.Load("Money burst", typeof(GameObject)) as GameObject;
+        var burst = Instantiate(burstPrefab);
         // The burst marks the spot the spy leaves, before it moves.
-        instance.transform.position = Spy.transform.position;
+        burst.transform.position = Spy.transform.position;
         if (_active_a)
         {
             // The spy lands 2.1 units above the point. For example, PointB at (4, 0, 7) puts the
             // spy at (4, 2.1, 7).
-            OffsetedPos = new Vector3(PointB.transform.position.x, PointB.transform.position.y + 2.1f, PointB.transform.position.z);
+            NewSpyPos = new Vector3(PointB.transform.position.x, PointB.transform.position.y + 2.1f, PointB.transform.position.z);
 
-            NewSpyPos = OffsetedPos;
-            _active_b = true;
             _active_b = true;
             _active_a = false;
         }
         else if (_active_b)
         {
-            OffsetedPos = new Vector3(PointA.transform.position.x, PointA.transform.position.y + 2.1f, PointA.transform.position.z);
+            NewSpyPos = new Vector3(PointA.transform.position.x, PointA.transform.position.y + 2.1f, PointA.transform.position.z);
 
-            NewSpyPos = OffsetedPos;
             _active_b = false;
             _active_a = true;
         }
