@@ -11,7 +11,7 @@ public class WaiterGame : MonoBehaviour
     private bool _active;
 
     public List<WaiterIngredient> Ingredients;
-    private List<int> Index;
+    private List<int> PanIDs;
     private List<List<int>> Compositions;
     public List<GameObject> PanSlots;
 
@@ -41,7 +41,7 @@ public class WaiterGame : MonoBehaviour
 
 
     /// <summary>
-    /// Must run before any ingredient is bought, since Index and Compositions are created here.
+    /// Must run before any ingredient is bought, since PanIDs and Compositions are created here.
     /// Each call subscribes every handler again.
     /// </summary>
     public void Prepare()
@@ -50,7 +50,7 @@ public class WaiterGame : MonoBehaviour
         {
             Bin.OnClicked += HandleBin;
         }
-        Index = new List<int>();
+        PanIDs = new List<int>();
         Compositions = new List<List<int>>();
         // Each composition is three ingredient IDs, and its list position is the dish index passed
         // to SpawnDish. Order inside a composition does not matter, because matching uses
@@ -83,8 +83,7 @@ public class WaiterGame : MonoBehaviour
 
         // Score resumes from the dialogue variable named by boolvardialogue, so progress survives
         // a reload.
-        int jeff = DialogueLua.GetVariable(boolvardialogue).AsInt;
-        _score = jeff; Debug.Log(_score);
+        _score = DialogueLua.GetVariable(boolvardialogue).AsInt; Debug.Log(_score);
     }
     
 
@@ -123,15 +122,15 @@ public class WaiterGame : MonoBehaviour
         sender.gameObject.GetComponent<Rigidbody>().isKinematic = true;
         sender.gameObject.GetComponent<Rigidbody>().velocity = Vector3.zero;
         sender.gameObject.GetComponent<ThrowObjects.Holdable>().enabled = false;
-        // Index.Count is the next free slot: the first ingredient goes to PanSlots[0], the third
+        // PanIDs.Count is the next free slot: the first ingredient goes to PanSlots[0], the third
         // to PanSlots[2].
-        sender.gameObject.transform.position = PanSlots[Index.Count].transform.position;
+        sender.gameObject.transform.position = PanSlots[PanIDs.Count].transform.position;
         sender.gameObject.transform.rotation = sender.rot;
-        Index.Add(sender.ID);
+        PanIDs.Add(sender.ID);
 
 
         // The round is judged as soon as three IDs are in, whether or not they match.
-        if (Index.Count >= 3)
+        if (PanIDs.Count >= 3)
         {
             CompareLists();
         }
@@ -140,8 +139,8 @@ public class WaiterGame : MonoBehaviour
 
 
     /// <summary>
-    /// A composition matches when all three of its IDs are in Index, in any order; for example,
-    /// Index {6, 0, 3} matches composition 0. With no match the pan is reset.
+    /// A composition matches when all three of its IDs are in PanIDs, in any order; for example,
+    /// PanIDs {6, 0, 3} matches composition 0. With no match the pan is reset.
     /// </summary>
     void CompareLists()
     {
@@ -151,7 +150,7 @@ public class WaiterGame : MonoBehaviour
             int counter = 0;
             for (int ii = 0; ii < Compositions[i].Count; ii++)
             {
-                if (Index.Contains(Compositions[i][ii]))
+                if (PanIDs.Contains(Compositions[i][ii]))
                 {
                     AkSoundEngine.PostEvent("play_sx_cruise_foodsizzle", this.gameObject);
                     counter++;
@@ -199,7 +198,7 @@ public class WaiterGame : MonoBehaviour
 
     /// <summary>
     /// Ingredients are made inactive at once so Buy and Cook ignore them during the one-second
-    /// pause. Index is cleared only after they return to the table.
+    /// pause. PanIDs is cleared only after they return to the table.
     /// </summary>
     IEnumerator coroffset()
     {
@@ -213,6 +212,6 @@ public class WaiterGame : MonoBehaviour
         {
             Ingredients[i].Reset();
         }
-        Index.Clear();
+        PanIDs.Clear();
     }
 }
