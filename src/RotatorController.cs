@@ -15,15 +15,15 @@ public class RotatorController : MonoBehaviour
 
     public GameObject CutSceneCube;
     public bool CubeOnce;
-    bool trugger = false;
+    bool _cube_shown = false;
 
     public void ActivateRotator()
     {
 		// With CubeOnce set, the cutscene cube is activated only on the first use. Otherwise it is
 		// activated on every use.
-		if (CutSceneCube != null && trugger == false) {
+		if (CutSceneCube != null && _cube_shown == false) {
 			if (CubeOnce) {
-				trugger = true;
+				_cube_shown = true;
 			}
 			CutSceneCube.SetActive (true);
 		}
@@ -34,7 +34,7 @@ public class RotatorController : MonoBehaviour
             _spinned = false;        
             Rotator.SpinCounterWise();
             Indicator.GetComponent<MeshRenderer>().material = On;
-			StartCoroutine(CorCory());
+			StartCoroutine(CorLever());
 			Debug.Log ("1");
 			
         }
@@ -43,7 +43,7 @@ public class RotatorController : MonoBehaviour
             _spinned = true;      
             Rotator.SpinClockWise();
             Indicator.GetComponent<MeshRenderer>().material = Off;
-			StartCoroutine(CorCory());
+			StartCoroutine(CorLever());
 			Debug.Log ("2");
 			
         }
@@ -51,7 +51,7 @@ public class RotatorController : MonoBehaviour
     /// <summary>
     /// Plays the lever-on animation, waits OffTime seconds, then plays lever-off.
     /// </summary>
-    IEnumerator CorCory()
+    IEnumerator CorLever()
     {
         _Animator.Play("LeverOn");
         AkSoundEngine.PostEvent(wwiseevent, this.gameObject);       
