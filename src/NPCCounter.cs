@@ -20,10 +20,10 @@ public class NPCCounter : MonoBehaviour
 	/// </summary>
 	public void AddToVar(string vari)
 	{
-		float num = DialogueLua.GetVariable(vari).AsFloat;
-		num += 1f;
-		DialogueLua.SetVariable(vari, num);
-		if (num >= this.Count && this.OnDone != null)
+		float total = DialogueLua.GetVariable(vari).AsFloat;
+		total += 1f;
+		DialogueLua.SetVariable(vari, total);
+		if (total >= this.Count && this.OnDone != null)
 		{
 			this.OnDone(this);
 		}

@@ -17,8 +17,8 @@ public class OnCollisionDust : MonoBehaviour
 				for (int i = 0; i < collision.contacts.Length; i++) {
 					// One effect per contact point, each destroyed after onCollisionTimeExistion
 					// seconds.
-					GameObject obj = (GameObject)Instantiate (onCollisionCreateObject, collision.contacts [i].point, collision.transform.rotation); 
-					Destroy (obj, onCollisionTimeExistion);
+					GameObject dust = Instantiate (onCollisionCreateObject, collision.contacts [i].point, collision.transform.rotation); 
+					Destroy (dust, onCollisionTimeExistion);
 				}
 			}
 		}
