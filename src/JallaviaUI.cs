@@ -101,9 +101,7 @@ public class JallaviaUI : MonoBehaviour
 
 				    Prog.Title.text = "Newbie";
 				    Prog.Count.text = likes + "/" + Requirements[0];
-				    // Equals -debtmoney, so the starting -100 shows as 100.
-				    int newvalue = debtmoney - debtmoney - debtmoney;
-					TextDebt.text = newvalue.ToString();
+					TextDebt.text = (-debtmoney).ToString();
 			    }
 			    if(likes >= Requirements[i])
 			    {
@@ -168,8 +166,7 @@ public class JallaviaUI : MonoBehaviour
 					    Prog.Slide.maxValue = Requirements[i+1];
 					    Prog.Count.text = likes + "/" + Requirements[i+1];
 				    }
-					int newvalue = debtmoney - debtmoney - debtmoney;
-					TextDebt.text = newvalue.ToString();
+					TextDebt.text = (-debtmoney).ToString();
 				    Prog.Title.text = Titles[i];
 			    }
                 Prog.Slide.value = likes;
@@ -203,8 +200,7 @@ public class JallaviaUI : MonoBehaviour
 				    Prog.Slide.maxValue = Requirements[i+1];
 				    Prog.Count.text = locallikes + "/" + Requirements[i+1];
 			    }
-				int newvalue = debtmoney - debtmoney - debtmoney;
-				TextDebt.text = newvalue.ToString();
+				TextDebt.text = (-debtmoney).ToString();
 			    Prog.Title.text = Titles[i];
 		    }
 	    }
@@ -583,6 +579,4 @@ public class JallaviaUI : MonoBehaviour
     bool b6;
     bool b7;
     bool b8;
-
-    private static Dictionary<string, int> rx;
 }
