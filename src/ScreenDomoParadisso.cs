@@ -200,11 +200,6 @@ public class ScreenDomoParadisso : MonoBehaviour, IScrController {
     /// runs.
     /// </summary>
     public void Prepare() {
-	    try {
-            
-        } catch {
-        
-        }
         _fader = gameObject.AddComponent<FadeInOut>();
         Cursor.lockState = CursorLockMode.Locked;
         AddListeners();
@@ -220,7 +215,7 @@ public class ScreenDomoParadisso : MonoBehaviour, IScrController {
 	    {
 		    if (!isRoom)
 		    {
-			    StartCoroutine(CorWait1Frame());
+			    StartCoroutine(CorWaitThenLoad());
 		    }
 	    }
 	    
@@ -250,7 +245,7 @@ public class ScreenDomoParadisso : MonoBehaviour, IScrController {
 	/// player and restores titles, keys and flags. Expects a "SavePointManager" object, "TabsOff"
 	/// and "[UI]PauseController" in the scene.
 	/// </summary>
-	IEnumerator CorWait1Frame() {
+	IEnumerator CorWaitThenLoad() {
             
 			yield return new WaitForSeconds(.1f);
 		    if (GetComponent<BrokenRealitySaveGame>() != null)
