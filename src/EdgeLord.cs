@@ -1046,7 +1046,6 @@ public class EdgeLord : MonoBehaviour {
 	/// </summary>
 	void PurchaseRay(EdgeLordHand sender) {
 		if (_active) {
-			float _real_distance = Vector3.Distance (this.transform.position, _aim.Hitpoint);
 			if (_aim.Obj != _ControllerColliderHit.gameObject && _aim.Distance < _card.MaxRange && _aim.Distance > _card.MinRange) {
 				Prop isPrice = _aim.Obj.GetComponent<Prop> ();
 				if (isPrice != null) {

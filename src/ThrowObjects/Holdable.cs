@@ -56,7 +56,6 @@ namespace ThrowObjects
         {    
             // Move
             transform.SetParent (player.transform, true); 
-            GameObject liker = GameObject.Find("Liker");
             // Moves the object toward the player's origin by distance along its local offset; an
             // offset of 3 with distance 2 leaves 1.
             transform.localPosition = transform.localPosition - distance * transform.localPosition.normalized;
