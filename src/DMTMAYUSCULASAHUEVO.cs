@@ -16,7 +16,7 @@ public class DMTMAYUSCULASAHUEVO : MonoBehaviour
 
 	private void Update()
 	{
-		Text text = base.GetComponent<Text>();
+		Text text = GetComponent<Text>();
 		text.text = text.text.ToUpper();
 	}
 }

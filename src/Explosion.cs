@@ -7,7 +7,7 @@ public class Explosion : MonoBehaviour
 		if (other.GetComponent<Rigidbody>() != null)
 		{
 			// Force 10 within radius 1 around this object's position.
-			other.GetComponent<Rigidbody>().AddExplosionForce(10f, base.transform.position, 1f);
+			other.GetComponent<Rigidbody>().AddExplosionForce(10f, transform.position, 1f);
 		}
 	}
 }

@@ -17,7 +17,7 @@ public class OBRAZOSetAnimSpeed : MonoBehaviour
 		// With scanAnimator set, the Animator on this object replaces any assigned one.
 		if (this.scanAnimator)
 		{
-			this._Animator = base.GetComponent<Animator>();
+			this._Animator = GetComponent<Animator>();
 		}
 	}
 

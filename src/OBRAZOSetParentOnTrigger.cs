@@ -16,7 +16,7 @@ public class OBRAZOSetParentOnTrigger : MonoBehaviour
 		{
 			Debug.Log("Yeah");
 			this._real_parent = other.transform.parent;
-			other.transform.parent = base.transform;
+			other.transform.parent = transform;
 		}
 	}
 

@@ -31,12 +31,12 @@ public class RotEvalu : MonoBehaviour
 		DialogueLua.SetVariable(this.Variable, true);
 		DialogueManager.ShowAlert(this.Alert);
 		// Bypas skips Win, so Obj is never toggled and this object stays in the scene.
-		AkSoundEngine.PostEvent("sx_cruise_gotswimfanfare", base.gameObject);
+		AkSoundEngine.PostEvent("sx_cruise_gotswimfanfare", gameObject);
 	}
 
 	private void Win()
 	{
-		AkSoundEngine.PostEvent("sx_cruise_gotswimfanfare", base.gameObject);
+		AkSoundEngine.PostEvent("sx_cruise_gotswimfanfare", gameObject);
 		DialogueManager.ShowAlert(this.Alert);
 		if (this.Activate)
 		{
@@ -51,6 +51,6 @@ public class RotEvalu : MonoBehaviour
 		}
 		DialogueLua.SetVariable(this.Variable, true);
 		// Destroying this object means Win can run only once.
-		UnityEngine.Object.Destroy(base.gameObject);
+		UnityEngine.Object.Destroy(gameObject);
 	}
 }

@@ -143,7 +143,7 @@ public class Store : MonoBehaviour
 		this.CashOut();
 		if (!object.ReferenceEquals(this._cor_timer, null))
 		{
-			base.StopCoroutine(this._cor_timer);
+			StopCoroutine(this._cor_timer);
 		}
 		if (MyCam != null)
 		{
@@ -164,9 +164,9 @@ public class Store : MonoBehaviour
 		this.Frame.SetActive(true);
 		if (!object.ReferenceEquals(this._cor_timer, null))
 		{
-			base.StopCoroutine(this._cor_timer);
+			StopCoroutine(this._cor_timer);
 		}
-		this._cor_timer = base.StartCoroutine(this.PurchaseTimer(this.TheTime));
+		this._cor_timer = StartCoroutine(this.PurchaseTimer(this.TheTime));
 	}
 
 	private void ContinueStreak()
@@ -177,12 +177,12 @@ public class Store : MonoBehaviour
 		this.HandleTime();
 		if (!object.ReferenceEquals(this._cor_timer, null))
 		{
-			base.StopCoroutine(this._cor_timer);
+			StopCoroutine(this._cor_timer);
 		}
 		// A combo that HandleTime cashed out (the cruise shop's win) starts no new timer.
 		if (this.Combo != -1)
 		{
-			this._cor_timer = base.StartCoroutine(this.PurchaseTimer(this.TheTime));
+			this._cor_timer = StartCoroutine(this.PurchaseTimer(this.TheTime));
 		}
 	}
 
@@ -352,12 +352,12 @@ public class Store : MonoBehaviour
 		{
 			if (!object.ReferenceEquals(this._cor_timer, null))
 			{
-				base.StopCoroutine(this._cor_timer);
+				StopCoroutine(this._cor_timer);
 			}
-			this._cor_timer = base.StartCoroutine(this.PurchaseTimer(this.TheTime));
+			this._cor_timer = StartCoroutine(this.PurchaseTimer(this.TheTime));
 			DialogueManager.ShowAlert(this._title);
 			this._title = string.Empty;
-			AkSoundEngine.PostEvent("play_sx_domoparadisso_UI_youlikethis", base.gameObject);
+			AkSoundEngine.PostEvent("play_sx_domoparadisso_UI_youlikethis", gameObject);
 			if (this.OnCashOut != null)
 			{
 				this.OnCashOut(this);
@@ -371,7 +371,7 @@ public class Store : MonoBehaviour
 		this._Text.text = "x0";
 		this.Reward = 0;
 		this.TheTime = 100f;
-		base.StopAllCoroutines();
+		StopAllCoroutines();
 		if (this.Cruiseshop != null)
 		{
 			this.Cruiseshop.Resetti();
